@@ -1,0 +1,142 @@
+using System;
+using System.Collections;
+using System.Threading;
+
+namespace TimeMeasurementMan.Control
+{
+	public class PrintAward
+	{
+		// 印刷の実体
+		// １回に印刷対象となるアスリートをすべて印刷する
+		// つまり，（）の部に属してるアスリートが男女２名いれば，１回の印刷は，
+		// その２名の表彰状を印刷することとなる．
+		class PrintBody
+		{
+			TimeMeasurementMan.View.DisplaySetting displaySetting;
+			Model.Tournament tournamnet;
+			Model.AwardLayoutSetting awardLayoutSetting;
+
+			bool resolvePrinted;
+			bool sampleMode;
+
+			ArrayList athletes;
+
+			public PrintBody(TimeMeasurementMan.View.DisplaySetting displaySetting,  Model.Tournament tournament,  Model.AwardLayoutSetting awardLayoutSetting, bool resolvePrinted, bool sampleMode,  ArrayList athletes)
+			{
+				this.displaySetting = displaySetting;
+				this.tournamnet = tournament;
+				this.awardLayoutSetting = awardLayoutSetting;
+				this.resolvePrinted = resolvePrinted;
+				this.sampleMode = sampleMode;
+				this.athletes = athletes;
+			}
+
+			private ArrayList GetMatchAward(Model.Athlete athlete)
+			{
+				ArrayList ret = new ArrayList();
+				for (int i = 1; i < tournamnet.Awards.Count; i++) {
+					Model.Award award = (Model.Award)tournamnet.Awards[i];
+					if (award.IsMatchCondition(athlete)) {
+						ret.Add(new Model.AwardResult(award, athlete));
+					}
+				}
+				ret.Sort(new Model.AwardResultComparer());
+				return ret;
+			}
+
+			public void Run()
+			{
+				// アスリートの人数がゼロ名なら処理をしない
+				if (athletes.Count < 1) {
+					return;
+				}
+
+				// 印刷範囲の先頭と末尾の総合結果
+				Model.AwardResult ar1 = null;
+				Model.AwardResult ar2 = null;
+
+				VBReport.XlsReportCtrl.XlsReportCtrl xlsReport = new VBReport.XlsReportCtrl.XlsReportCtrl();
+
+				awardLayoutSetting.SetupPrinter(xlsReport);
+
+				// 進捗ダイアログの表示を設定する
+				xlsReport.Option.ProgressDialog = !resolvePrinted;
+ 
+				// テンプレートを使わないでページデザインを新規作成する
+				xlsReport.Start.Create(VBReport.XlsReportCtrl.xlVersion.xlVersion97);
+
+				for (int i = 0; i < athletes.Count; i++) {
+
+					Model.Athlete athlete = (Model.Athlete)athletes[i];
+
+					Model.AwardResult ar = new Model.AwardResult((Model.Award)tournamnet.Awards[0], athlete);
+
+					if (ar1 == null) {
+						ar1 = ar;
+					}
+					ar2 = ar;
+
+					// アスリートの属性に合致する部の配列
+					ArrayList otherAwardResults = GetMatchAward(athlete);
+
+					awardLayoutSetting.Execute(xlsReport, athlete, tournamnet.Title, displaySetting.TimeText(athlete.Time, true), ar, otherAwardResults, sampleMode);
+
+				}
+    		
+				// 印刷を実行する
+				if (ar1 != null) {
+					string awardTitle;
+					if (athletes.Count > 1) {
+						awardTitle = String.Format("表彰状 {0}-{1}",
+							ar1.RankText, ar2.RankText);
+					} else {
+						awardTitle = String.Format("表彰状 {0}",
+							ar1.RankText);
+					}
+
+					xlsReport.Out.DoPrint(awardTitle);
+				} else {
+					xlsReport.Out.Cancel();
+				}
+  
+			}
+		}
+
+		// アスリートに関連した表彰状を印刷する
+		public static void Print(TimeMeasurementMan.View.DisplaySetting displaySetting,  Model.Tournament tournament,  Model.AwardLayoutSetting awardLayoutSetting,   bool resolvePrinted,  bool sampleMode, Model.Athlete athlete)
+		{
+			ArrayList printList = GetPrintList(resolvePrinted, tournament, athlete);
+			if (printList.Count > 0) {
+				PrintBody printBody = new PrintBody(displaySetting, tournament, awardLayoutSetting, resolvePrinted, sampleMode, printList);
+				Thread printThread = new Thread(new ThreadStart(printBody.Run));
+				printThread.Start();
+			}
+		}
+
+		private static ArrayList GetPrintList (bool resolvePrinted, Model.Tournament tournament, Model.Athlete athlete)
+		{
+			ArrayList ret = new ArrayList();
+
+			if (athlete != null) {
+				if (!resolvePrinted || !athlete.Printed) {
+					athlete.Printed = true;
+					ret.Add(athlete);
+				}
+			} else {
+				// 印刷対象のアスリートを取得する。
+				for (int i = 0; i < tournament.CountAthletes(); i++) {
+					Model.Athlete a = tournament.Athletes(i) as Model.Athlete;
+					if (a.Status != Model.AthleteStatus.Unkown) {
+						if (!resolvePrinted || !a.Printed) {
+							a.Printed = true;
+							ret.Add(a);
+						}
+					}
+				}
+			}
+
+			return ret;
+		}
+
+	}
+}
