@@ -101,7 +101,7 @@ namespace VBReport.XlsReportCtrl
 			m_bViewSaveEnable = true;
 			m_bViewPrintEnable = true;
 			m_strSaveName = "";
-			m_nSaveVersion = xlVersion.ver97;
+			m_nSaveVersion = xlVersion.xlVersion97;
 			m_nPrintType = xlPrintType.prnAll;
 			m_bViewMinimizeBox = true;
 			m_strKeyWord = "**";
