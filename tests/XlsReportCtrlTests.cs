@@ -173,5 +173,21 @@ namespace TimeMeasurementMan.Tests
 			Assert.Equal(3, calls);
 			Assert.Equal(xlErrorNo.errCancel, report.ErrorNo);
 		}
+
+		[Fact]
+		public void LongReportShowsProgressDialogAndPrintsEveryPage() {
+			XlsReportCtrl report = new XlsReportCtrl();
+			report.Option.ProgressDialog = true;
+			report.Start.Create(xlVersion.xlVersion97);
+			for (int i = 0; i < 20; i++) {
+				report.Page.Begin("Sheet1", "1");
+				report.Cell("A1").Value = "page" + (i + 1);
+				report.Page.End();
+			}
+			report.Out.DoPrint("progress dialog test");
+
+			Assert.Equal(xlErrorNo.errNoError, report.ErrorNo);
+			Assert.Contains("--- page 20 (Sheet1) ---\npage20", Spool.Read("progress dialog test"));
+		}
 	}
 }

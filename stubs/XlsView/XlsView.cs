@@ -122,14 +122,14 @@ namespace VBReport.XlsReportCtrl
 			if( sheet != null ) {
 				ArrayList breaks = new ArrayList( sheet.RowBreaks );
 				for( int r = 0; r <= sheet.LastRowNum; r++ ) {
+					if( breaks.Contains( r ) && r > 0 ) {		// row r starts a page
+						page = NewPage( nFileIndex, strSheetName );
+						nPages++;
+					}
 					IRow row = sheet.GetRow( r );
 					string strRow = row == null ? "" : RowText( row );
 					if( strRow.Length > 0 ) {
 						page.rows.Add( strRow );
-					}
-					if( breaks.Contains( r ) && r < sheet.LastRowNum ) {
-						page = NewPage( nFileIndex, strSheetName );
-						nPages++;
 					}
 				}
 			}
