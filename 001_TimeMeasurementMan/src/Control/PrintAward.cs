@@ -12,7 +12,7 @@ namespace TimeMeasurementMan.Control
 		// その２名の表彰状を印刷することとなる．
 		class PrintBody
 		{
-			TimeMeasurementMan.View.DisplaySetting displaySetting;
+			global::TimeMeasurementMan.View.DisplaySetting displaySetting;
 			Model.Tournament tournamnet;
 			Model.AwardLayoutSetting awardLayoutSetting;
 
@@ -21,7 +21,7 @@ namespace TimeMeasurementMan.Control
 
 			ArrayList athletes;
 
-			public PrintBody(TimeMeasurementMan.View.DisplaySetting displaySetting,  Model.Tournament tournament,  Model.AwardLayoutSetting awardLayoutSetting, bool resolvePrinted, bool sampleMode,  ArrayList athletes)
+			public PrintBody(global::TimeMeasurementMan.View.DisplaySetting displaySetting,  Model.Tournament tournament,  Model.AwardLayoutSetting awardLayoutSetting, bool resolvePrinted, bool sampleMode,  ArrayList athletes)
 			{
 				this.displaySetting = displaySetting;
 				this.tournamnet = tournament;
@@ -103,7 +103,7 @@ namespace TimeMeasurementMan.Control
 		}
 
 		// アスリートに関連した表彰状を印刷する
-		public static void Print(TimeMeasurementMan.View.DisplaySetting displaySetting,  Model.Tournament tournament,  Model.AwardLayoutSetting awardLayoutSetting,   bool resolvePrinted,  bool sampleMode, Model.Athlete athlete)
+		public static void Print(global::TimeMeasurementMan.View.DisplaySetting displaySetting,  Model.Tournament tournament,  Model.AwardLayoutSetting awardLayoutSetting,   bool resolvePrinted,  bool sampleMode, Model.Athlete athlete)
 		{
 			ArrayList printList = GetPrintList(resolvePrinted, tournament, athlete);
 			if (printList.Count > 0) {
@@ -126,7 +126,7 @@ namespace TimeMeasurementMan.Control
 				// 印刷対象のアスリートを取得する。
 				for (int i = 0; i < tournament.CountAthletes(); i++) {
 					Model.Athlete a = tournament.Athletes(i) as Model.Athlete;
-					if (a.Status != Model.AthleteStatus.Unkown) {
+					if (a.Status != Model.AthleteStatus.Entry) {
 						if (!resolvePrinted || !a.Printed) {
 							a.Printed = true;
 							ret.Add(a);

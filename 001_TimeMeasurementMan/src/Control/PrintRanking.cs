@@ -76,7 +76,7 @@ namespace TimeMeasurementMan.Control
 				string listRankingPrinter = appSettings["ListRankingPrinter"];
 
 				VBReport.XlsReportCtrl.XlsReportCtrl xlsReport = new VBReport.XlsReportCtrl.XlsReportCtrl();
-				xlsReport.FileName = System.Windows.Forms.Application.StartupPath + "\\" + TEMPLATE_FILE_NAME;
+				xlsReport.FileName = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, TEMPLATE_FILE_NAME);
 				xlsReport.Option.ProgressDialog = false;
     		
 				// テンプレートファイルからページデザインを読み込む

@@ -113,7 +113,7 @@ namespace TimeMeasurementMan.Model
 
 		public void AddAthlete( Athlete athlete ) {
 			this.RemoveAthlete( athlete );
-			if ( !this.IsMatchCondition( athlete ) || athlete.Status == AthleteStatus.Absent )
+			if ( !this.IsMatchCondition( athlete ) || athlete.Status == AthleteStatus.Entry )
 				return;
 			if ( this.athletes.Count < 1 ) {
 				this.athletes.Add( athlete );

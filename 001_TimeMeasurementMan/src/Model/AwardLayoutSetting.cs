@@ -680,7 +680,7 @@ namespace TimeMeasurementMan.Model
 			height = 0;
 			horzAlign = VBReport.XlsReportCtrl.xlPosHorz.xlPosHorzCenter;
 			vertAlign = VBReport.XlsReportCtrl.xlPosVert.xlPosVertCenter;
-			orientation = VBReport.XlsReportCtrl.xlPosTurn.xlPosTurn0;
+			orientation = VBReport.XlsReportCtrl.xlPosTurn.xlPosOff;
 			fit = false;
 			fontName = "ＭＳ Ｐ明朝";
 			fontPoint = 20;
@@ -1038,7 +1038,7 @@ namespace TimeMeasurementMan.Model
 				rank = award.GetRank(athlete);
 				rankText = rank.ToString();
 			}
-			catch(TimeMeasurementMan.Model.Exceptions.RetireAthlete)
+			catch(global::TimeMeasurementMan.Model.Exceptions.RetireAthlete)
 			{
 				rank = uint.MaxValue;
 				rankText = "ﾘﾀｲｱ";
