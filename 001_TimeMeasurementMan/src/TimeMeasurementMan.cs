@@ -1450,6 +1450,7 @@ namespace TimeMeasurementMan
         private void startButton_Click(object sender, System.EventArgs e)
         {
             this.Start();
+            this.tabControl.Focus();
         }
 
         private void fileMenuItem_Popup(object sender, System.EventArgs e)
@@ -1527,6 +1528,7 @@ namespace TimeMeasurementMan
         {
             if (EntryAwards.Execute(this.tournament) == true)
             {
+                this.tournament.UpdateAwards();
                 this.DisplayAwards(true);
                 this.isDirty = true;
             }
@@ -1760,7 +1762,13 @@ namespace TimeMeasurementMan
             CurrencyManager manager = (CurrencyManager)this.BindingContext[grid.DataSource];
             if (manager != null)
             {
-                manager.Refresh();
+                object source = grid.DataSource;
+                grid.DataSource = null;
+                grid.DataSource = source;
+                if (grid.IsHandleCreated)
+                {
+                    manager.Refresh();
+                }
             }
         }
         #endregion

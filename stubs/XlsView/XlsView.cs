@@ -18,6 +18,7 @@ namespace VBReport.XlsReportCtrl
 {
 	internal class XlsView
 	{
+		private static object	s_PrinterLock = new object();	// Mono's printer list is not thread safe
 		private XlsReportCtrl	m_Ctrl;
 		private PrinterSettings	m_Printer;
 		private ArrayList		m_Pages = new ArrayList();		// Page
@@ -39,17 +40,24 @@ namespace VBReport.XlsReportCtrl
 
 		internal XlsView( XlsReportCtrl ctrl ) {
 			m_Ctrl = ctrl;
-			m_Printer = new PrinterSettings();
+			lock( s_PrinterLock ) {
+				m_Printer = new PrinterSettings();
+			}
 		}
 
 		// printer
 		internal bool IsPrinterInstalled {
-			get { return PrinterSettings.InstalledPrinters.Count > 0; }
+			get { lock( s_PrinterLock ) { return PrinterSettings.InstalledPrinters.Count > 0; } }
 		}
 		internal bool IsValidPrinter {
 			get { return m_Printer.IsValid; }
 		}
 		internal bool SetPrinter2( bool bDialogMode, string strPrinterName ) {
+			lock( s_PrinterLock ) {
+				return SetPrinter( bDialogMode, strPrinterName );
+			}
+		}
+		bool SetPrinter( bool bDialogMode, string strPrinterName ) {
 			PrinterSettings ps = new PrinterSettings();
 			if( strPrinterName != null && strPrinterName.Length > 0 ) {
 				// Mono throws for a name it does not know

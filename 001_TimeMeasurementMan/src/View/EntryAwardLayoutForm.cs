@@ -857,7 +857,7 @@ namespace TimeMeasurementMan.View
 
 			// 印刷処理再利用条件
 			conditionComboBox.SelectedIndex =
-				(model.Condition == PrintItemCondition.NoCondition) ? 0 :
+				(model.Condition == PrintItemCondition.Ever) ? 0 :
 				(model.Condition == PrintItemCondition.Award1Exists) ? 1 :
 				(model.Condition == PrintItemCondition.Award2Exists) ? 2 :
 				(model.Condition == PrintItemCondition.Award3Exists) ? 3 :
@@ -955,13 +955,13 @@ namespace TimeMeasurementMan.View
 
 			// 印刷処理再利用条件
 			model.Condition =
-				(conditionComboBox.SelectedIndex == 0) ? PrintItemCondition.NoCondition :
+				(conditionComboBox.SelectedIndex == 0) ? PrintItemCondition.Ever :
 				(conditionComboBox.SelectedIndex == 1) ? PrintItemCondition.Award1Exists :
 				(conditionComboBox.SelectedIndex == 2) ? PrintItemCondition.Award2Exists :
 				(conditionComboBox.SelectedIndex == 3) ? PrintItemCondition.Award3Exists :
 				(conditionComboBox.SelectedIndex == 4) ? PrintItemCondition.Award4Exists :
 				(conditionComboBox.SelectedIndex == 5) ? PrintItemCondition.Award5Exists :
-				PrintItemCondition.NoCondition;
+				PrintItemCondition.Ever;
 		}
 
 		public static bool Execute(AwardLayoutSetting layout, Tournament tournament, DisplaySetting displaySetting)

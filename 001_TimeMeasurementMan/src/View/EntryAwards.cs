@@ -4,7 +4,7 @@ namespace TimeMeasurementMan.View
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using TimeMeasurementMan.Model;
+	using global::TimeMeasurementMan.Model;
 
 	/// <summary>
 	/// EntryAwards の概要の説明です。
