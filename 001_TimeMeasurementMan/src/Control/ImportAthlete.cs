@@ -11,7 +11,7 @@ namespace TimeMeasurementMan.Control
 	/// <summary>
 	/// CSV ファイル (UTF-8、1行1選手) から選手を取り込む。
 	/// 列: ゼッケン,姓,名,姓かな,名かな,性別(男/女),生年月日(yyyy/MM/dd),郵便番号,住所1,住所2,電話番号,備考
-	/// ゼッケンと姓は必須、後ろの列は省略可。
+	/// ゼッケン・姓・生年月日は必須、後ろの列は省略可。
 	/// </summary>
 	public class ImportAthlete
 	{
@@ -81,13 +81,11 @@ namespace TimeMeasurementMan.Control
 				return null;
 			}
 
-			if (columns[6].Length > 0) {
-				DateTime birthDate;
-				if (!DateTime.TryParseExact(columns[6], "yyyy/M/d", CultureInfo.InvariantCulture, DateTimeStyles.None, out birthDate)) {
-					return null;
-				}
-				athlete.BirthDate = birthDate;
+			DateTime birthDate;
+			if (!DateTime.TryParseExact(columns[6], "yyyy/M/d", CultureInfo.InvariantCulture, DateTimeStyles.None, out birthDate)) {
+				return null;
 			}
+			athlete.BirthDate = birthDate;
 
 			athlete.Domicile.PostalCode = columns[7];
 			athlete.Domicile.Address1 = columns[8];
