@@ -376,11 +376,8 @@ namespace XlsCrtR
 		// Rows
 		//-----------------------------------------------------------------
 		public void RowDelete( int sy, int n ) {
-			if( !RowArgs( sy, n ) ) return;
-			for( int y = sy; y < sy + n; y++ ) {
-				IRow row = m_Sheet.GetRow( y );
-				if( row != null ) m_Sheet.RemoveRow( row );
-			}
+			RowClear( sy, n );
+			if( m_nErrorNo != xlErrorNo.errNoError ) return;
 			if( sy + n <= m_Sheet.LastRowNum ) {
 				m_Sheet.ShiftRows( sy + n, m_Sheet.LastRowNum, -n, true, false );
 			}
@@ -636,7 +633,8 @@ namespace XlsCrtR
 			IRow row = sheet.GetRow( y );
 			return ( row == null ) ? null : row.GetCell( x );
 		}
-		static object ReadCell( ICell cell ) {
+		// a cell's value: string, a whole number as int, other numbers as double, bool; empty -> null
+		internal static object ReadCell( ICell cell ) {
 			CellType type = cell.CellType;
 			if( type == CellType.Formula ) {
 				type = cell.CachedFormulaResultType;

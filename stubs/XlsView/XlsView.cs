@@ -153,24 +153,9 @@ namespace VBReport.XlsReportCtrl
 		static string RowText( IRow row ) {
 			StringBuilder sb = new StringBuilder();
 			foreach( ICell cell in row ) {
-				string strValue;
-				CellType type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
-				switch( type ) {
-					case CellType.String:
-						strValue = cell.StringCellValue;
-						break;
-					case CellType.Numeric:
-						strValue = cell.NumericCellValue.ToString();
-						break;
-					case CellType.Boolean:
-						strValue = cell.BooleanCellValue.ToString();
-						break;
-					default:
-						strValue = "";
-						break;
-				}
-				if( strValue.Length > 0 ) {
-					sb.Append( sb.Length > 0 ? "\t" : "" ).Append( strValue );
+				object value = XlsCrt.ReadCell( cell );
+				if( value != null ) {
+					sb.Append( sb.Length > 0 ? "\t" : "" ).Append( value );
 				}
 			}
 			return sb.ToString();
