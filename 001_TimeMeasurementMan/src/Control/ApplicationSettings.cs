@@ -16,19 +16,16 @@ namespace TimeMeasurementMan.Control
 		private const string LICENSE_KEY = "License";
 
 		private static ApplicationSettings instance;
-		private static readonly object instanceLock = new object();
 
 		private Hashtable settings = new Hashtable();
 
 		public static ApplicationSettings GetInstance()
 		{
-			lock (instanceLock) {
-				if (instance == null) {
-					instance = new ApplicationSettings();
-					instance.Load();
-				}
-				return instance;
+			if (instance == null) {
+				instance = new ApplicationSettings();
+				instance.Load();
 			}
+			return instance;
 		}
 
 		private ApplicationSettings()
@@ -47,18 +44,12 @@ namespace TimeMeasurementMan.Control
 		/// </summary>
 		public string this[string key]
 		{
-			get {
-				lock (settings) {
-					return (string)settings[key];
-				}
-			}
+			get { return (string)settings[key]; }
 			set {
-				lock (settings) {
-					if (value == null) {
-						settings.Remove(key);
-					} else {
-						settings[key] = value;
-					}
+				if (value == null) {
+					settings.Remove(key);
+				} else {
+					settings[key] = value;
 				}
 			}
 		}
@@ -105,25 +96,23 @@ namespace TimeMeasurementMan.Control
 		{
 			string fileName = SettingsFileName;
 			Directory.CreateDirectory(Path.GetDirectoryName(fileName));
-			lock (settings) {
-				ArrayList keys = new ArrayList(settings.Keys);
-				keys.Sort(StringComparer.Ordinal);
-				XmlTextWriter xmlWriter = new XmlTextWriter(fileName, Encoding.UTF8);
-				try {
-					xmlWriter.Formatting = Formatting.Indented;
-					xmlWriter.WriteStartDocument();
-					xmlWriter.WriteStartElement("ApplicationSettings");
-					foreach (string key in keys) {
-						xmlWriter.WriteStartElement("setting");
-						xmlWriter.WriteAttributeString("key", key);
-						xmlWriter.WriteString((string)settings[key]);
-						xmlWriter.WriteEndElement();
-					}
+			ArrayList keys = new ArrayList(settings.Keys);
+			keys.Sort(StringComparer.Ordinal);
+			XmlTextWriter xmlWriter = new XmlTextWriter(fileName, Encoding.UTF8);
+			try {
+				xmlWriter.Formatting = Formatting.Indented;
+				xmlWriter.WriteStartDocument();
+				xmlWriter.WriteStartElement("ApplicationSettings");
+				foreach (string key in keys) {
+					xmlWriter.WriteStartElement("setting");
+					xmlWriter.WriteAttributeString("key", key);
+					xmlWriter.WriteString((string)settings[key]);
 					xmlWriter.WriteEndElement();
-					xmlWriter.WriteEndDocument();
-				} finally {
-					xmlWriter.Close();
 				}
+				xmlWriter.WriteEndElement();
+				xmlWriter.WriteEndDocument();
+			} finally {
+				xmlWriter.Close();
 			}
 		}
 	}
