@@ -44,5 +44,34 @@ namespace TimeMeasurementMan.Tests
 			t.TimeCompareLevel = TimeCompareLevel.Minutes;
 			Assert.Equal(new uint[] { 1, 1, 1, 4 }, ranks());
 		}
+
+		[Fact]
+		public void FinishersStandAheadOfTheRetiredAndNoUpperRankAwardsTheRest() {
+			Tournament t = Entrants.Entered("順位上限なし大会", 41, 42, 43);
+			Award award = new Award(t) { RankFrom = 2, RankTo = 0 };
+			Athlete retired = t.FindAthleteByBib(41);
+			retired.Status = AthleteStatus.Retire;
+			Entrants.Result(t, 42, TimeSpan.FromMinutes(40));
+			Entrants.Result(t, 43, TimeSpan.FromMinutes(50));
+			award.AddAthlete(retired);
+			award.AddAthlete(t.FindAthleteByBib(43));
+			award.AddAthlete(t.FindAthleteByBib(42));
+
+			Assert.Equal(new uint[] { 42, 43, 41 }, Entrants.Bibs(award));
+			Assert.Equal("2位以上", award.Title);
+			Assert.False(award.IsAward(t.FindAthleteByBib(42)));
+			Assert.True(award.IsAward(t.FindAthleteByBib(43)));
+			Assert.False(award.IsAward(retired));
+		}
+
+		[Fact]
+		public void ClonedAwardKeepsItsOwnAthletes() {
+			Tournament t = Entrants.Entered("複製大会", 51, 52);
+			Entrants.Race(t, 51, 52);
+			Award general = (Award)t.Awards[0];
+			Award copy = (Award)general.Clone();
+			copy.RemoveAllAthlete();
+			Assert.Equal(new uint[] { 51, 52 }, Entrants.Bibs(general));
+		}
 	}
 }

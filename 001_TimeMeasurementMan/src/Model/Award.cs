@@ -101,7 +101,7 @@ namespace TimeMeasurementMan.Model
 			if ( this.IsMatchCondition( athlete ) ) {
 				try {
 					uint rank = this.GetRank( athlete );
-					return ( this.RankFrom <= rank && rank <= this.RankTo );
+					return ( this.RankFrom <= rank && ( this.RankTo < 1 || rank <= this.RankTo ) );
 				}
 				catch ( RetireAthlete ) {
 					return false;
@@ -119,7 +119,7 @@ namespace TimeMeasurementMan.Model
 				this.athletes.Add( athlete );
 			} else {
 				Athlete last = (Athlete) this.athletes[this.athletes.Count-1]; 
-				if ( last.Time <= athlete.Time ) {
+				if ( this.CompareTime( last, athlete ) <= 0 ) {
 					this.athletes.Add( athlete );
 				} else {
 					bool done = false;
@@ -363,7 +363,7 @@ namespace TimeMeasurementMan.Model
 			aw.rankFrom = this.rankFrom;
 			aw.rankTo = this.rankTo;
 			aw.templateFileName = this.templateFileName;
-			aw.athletes = this.athletes;
+			aw.athletes = (ArrayList)this.athletes.Clone();
 			return aw;
 		}
 
