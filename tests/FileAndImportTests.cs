@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
-using System.Windows.Forms;
 using TimeMeasurementMan.Control;
 using TimeMeasurementMan.Model;
 using TimeMeasurementMan.View;
@@ -28,7 +26,7 @@ namespace TimeMeasurementMan.Tests
 			DisplaySetting display = new DisplaySetting();
 			display.FormatType = DisplayFormatType.HourMinuteSecondCentisecond1;
 			AwardLayoutSetting layout = new AwardLayoutSetting();
-			layout.Items.Add(new AwardLayoutItem { PrintItemType = PrintItemType.FullName, Left = 12.5, FontStyle = xlFontStyle.xlFontStyleBold, Condition = PrintItemCondition.Award1Exists });
+			layout.Items.Add(new AwardLayoutItem { PrintItemType = PrintItemType.FullName, Left = 12.5, FontStyle = xlFontStyle.xlFontStyleBold, Color = System.Drawing.Color.Red, Condition = PrintItemCondition.Award1Exists });
 			layout.Items.Add(new AwardLayoutItem { Text = "賞状" });
 			string file = Path.GetTempFileName();
 			try {
@@ -55,6 +53,7 @@ namespace TimeMeasurementMan.Tests
 				Assert.Equal(PrintItemType.FullName, item.PrintItemType);
 				Assert.Equal(12.5, item.Left);
 				Assert.Equal(xlFontStyle.xlFontStyleBold, item.FontStyle);
+				Assert.Equal(System.Drawing.Color.Red, item.Color);
 				Assert.Equal(PrintItemCondition.Award1Exists, item.Condition);
 				Assert.Equal("賞状", ((AwardLayoutItem)backLayout.Items[1]).Text);
 			} finally {
@@ -76,7 +75,7 @@ namespace TimeMeasurementMan.Tests
 				"abc,伊藤",
 			}, Encoding.UTF8);
 			try {
-				string message = MessageBoxText(() => ImportAthlete.ImportFromCsvFile(file, t));
+				string message = Dialogs.Messages(() => ImportAthlete.ImportFromCsvFile(file, t)).Single();
 
 				Assert.Equal(3, t.CountAthletes());
 				Athlete yamada = t.FindAthleteByBib(10);
@@ -92,28 +91,6 @@ namespace TimeMeasurementMan.Tests
 			} finally {
 				File.Delete(file);
 			}
-		}
-
-		// runs action, closing the message box it opens (Mono's MessageBoxForm) and returning its text
-		static string MessageBoxText(Action action) {
-			string text = null;
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate {
-				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-				if (box == null) return;
-				timer.Stop();
-				FieldInfo field = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-				text = (field != null) ? (string)field.GetValue(box) : box.Text;
-				box.Close();
-			};
-			timer.Start();
-			try {
-				action();
-			} finally {
-				timer.Dispose();
-			}
-			return text;
 		}
 
 		[Fact]

@@ -607,7 +607,10 @@ namespace TimeMeasurementMan.Control
 						}
 						else if("TimeMeasurementMan/awardLayoutSetting/item/color".Equals(path) && awardLayoutSetting!=null){
 							try{
-								item.Color=(System.Drawing.Color)Enum.Parse(typeof(System.Drawing.Color),xmlReader.ReadString(),true);
+								string color=xmlReader.ReadString();
+								item.Color=System.Drawing.Color.FromName(color.Substring(color.IndexOf('[')+1).TrimEnd(']'));
+								if(!item.Color.IsKnownColor)
+									item.Color=System.Drawing.Color.Black;
 							}
 							catch(ArgumentException){
 								item.Color=System.Drawing.Color.Black;
@@ -655,7 +658,7 @@ namespace TimeMeasurementMan.Control
 				tournament.UpdateAwards();
 				tournament.Finished=true;
 			}
-			if(displaySetting!=null){
+			if(displaySetting!=null && tournament!=null){
 				switch(displaySetting.FormatType){
 				case DisplayFormatType.HourMinuteSecondCentisecond1:
 				case DisplayFormatType.HourMinuteSecondCentisecond2:
