@@ -463,8 +463,9 @@ namespace TimeMeasurementMan.View
 				return;
 			}
 
-			DateTime birthDate;
-			if (!DateTime.TryParseExact(this.birthDateTextBox.Text.Trim(), BIRTH_DATE_INPUT_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out birthDate))
+			DateTime birthDate = DateTime.MinValue;
+			string birthDateText = this.birthDateTextBox.Text.Trim();
+			if (birthDateText.Length > 0 && !DateTime.TryParseExact(birthDateText, BIRTH_DATE_INPUT_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out birthDate))
 			{
 				this.ShowError(this.birthDateTextBox, "生年月日は 1980/04/01 のように入力してください。");
 				return;

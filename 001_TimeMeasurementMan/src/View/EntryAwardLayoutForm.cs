@@ -333,6 +333,7 @@ namespace TimeMeasurementMan.View
 			this.heightTextBox.Size = new System.Drawing.Size(112, 29);
 			this.heightTextBox.TabIndex = 15;
 			this.heightTextBox.Text = "";
+			this.heightTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.NumericTextBox_Validating);
 			// 
 			// label7
 			// 
@@ -351,6 +352,7 @@ namespace TimeMeasurementMan.View
 			this.widthTextBox.Size = new System.Drawing.Size(112, 29);
 			this.widthTextBox.TabIndex = 13;
 			this.widthTextBox.Text = "";
+			this.widthTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.NumericTextBox_Validating);
 			// 
 			// label8
 			// 
@@ -369,6 +371,7 @@ namespace TimeMeasurementMan.View
 			this.topTextBox.Size = new System.Drawing.Size(112, 29);
 			this.topTextBox.TabIndex = 11;
 			this.topTextBox.Text = "";
+			this.topTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.NumericTextBox_Validating);
 			// 
 			// label6
 			// 
@@ -387,6 +390,7 @@ namespace TimeMeasurementMan.View
 			this.leftTextBox.Size = new System.Drawing.Size(112, 29);
 			this.leftTextBox.TabIndex = 9;
 			this.leftTextBox.Text = "";
+			this.leftTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.NumericTextBox_Validating);
 			// 
 			// label5
 			// 
@@ -504,6 +508,7 @@ namespace TimeMeasurementMan.View
 			// 
 			// cancelButton
 			// 
+			this.cancelButton.CausesValidation = false;
 			this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.cancelButton.Location = new System.Drawing.Point(680, 480);
 			this.cancelButton.Name = "cancelButton";
@@ -631,6 +636,7 @@ namespace TimeMeasurementMan.View
 					printer.Printer.PrinterResolution.Y :
 					printer.Printer.PrinterResolution.X;
 			}
+			printer.Dispose();
 		}
 
 		private void previewButton_Click(object sender, System.EventArgs e)
@@ -739,6 +745,16 @@ namespace TimeMeasurementMan.View
 			textTextBox.Enabled = (itemType == PrintItemType.Text);
 		}
 
+		private void NumericTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			double value;
+			if( !double.TryParse(((TextBox) sender).Text, out value) )
+			{
+				e.Cancel = true;
+				MessageBox.Show("数値しか入力できません。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
+		}
+
 		private void selectFontButton_Click(object sender, System.EventArgs e)
 		{
 			fontDialog.Font = font;
@@ -788,7 +804,7 @@ namespace TimeMeasurementMan.View
 			itemListBox.Items.Clear();
 			for( int i = 0; i < model.Items.Count; i++ )
 			{
-				itemListBox.Items.Add(model.Items[i]);
+				itemListBox.Items.Add(((AwardLayoutItem) model.Items[i]).Clone());
 			}
 		}
 
@@ -979,6 +995,7 @@ namespace TimeMeasurementMan.View
 				// 設定を保存
 				form.ViewToModel(layout);
 			}
+			form.Dispose();
 			return ret;
 		}
 
@@ -1004,6 +1021,7 @@ namespace TimeMeasurementMan.View
 			Cursor.Current = Cursors.WaitCursor;
 			try
 			{
+				layout = new AwardLayoutSetting();
 				TournamentFileIO.LoadFromFile(fileName, null, null, layout);
 				Clear();
 			}

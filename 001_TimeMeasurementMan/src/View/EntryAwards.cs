@@ -459,8 +459,8 @@ namespace TimeMeasurementMan.View
 		{
 			this.currentAward.Title = this.titleTextBox.Text;
 			this.currentAward.UseAge = this.useAgeCheckBox.Checked;
-			this.currentAward.AgeFrom = (ushort)((this.ageFromTextBox.Text.Length > 0) ? UInt16.Parse(this.ageFromTextBox.Text) : 0);
-			this.currentAward.AgeTo = (ushort)((this.ageToTextBox.Text.Length > 0) ? UInt16.Parse(this.ageToTextBox.Text) : 0);
+			this.currentAward.AgeFrom = (ushort)((this.ageFromTextBox.Text.Trim().Length > 0) ? UInt16.Parse(this.ageFromTextBox.Text) : 0);
+			this.currentAward.AgeTo = (ushort)((this.ageToTextBox.Text.Trim().Length > 0) ? UInt16.Parse(this.ageToTextBox.Text) : 0);
 			this.currentAward.UseGender = this.useGenderCheckBox.Checked;
 			if (this.maleRadioButton.Checked)
 			{
@@ -474,8 +474,8 @@ namespace TimeMeasurementMan.View
 			{
 				this.currentAward.Gender = Gender.unknown;
 			}
-			this.currentAward.RankFrom = (uint)((this.rankFromTextBox.Text.Length > 0) ? UInt32.Parse(this.rankFromTextBox.Text) : 0);
-			this.currentAward.RankTo = (uint)((this.rankToTextBox.Text.Length > 0) ? UInt32.Parse(this.rankToTextBox.Text) : 0);
+			this.currentAward.RankFrom = (uint)((this.rankFromTextBox.Text.Trim().Length > 0) ? UInt32.Parse(this.rankFromTextBox.Text) : 0);
+			this.currentAward.RankTo = (uint)((this.rankToTextBox.Text.Trim().Length > 0) ? UInt32.Parse(this.rankToTextBox.Text) : 0);
 		}
 
 		/// <summary>
@@ -488,8 +488,12 @@ namespace TimeMeasurementMan.View
 			this.useAgeCheckBox.Checked = false;
 			this.ageFromTextBox.Enabled = false;
 			this.ageToTextBox.Enabled = false;
+			this.ageFromTextBox.Text = "";
+			this.ageToTextBox.Text = "";
 			this.ageTermLabel.Enabled = false;
 			this.useGenderCheckBox.Checked = false;
+			this.maleRadioButton.Checked = false;
+			this.femaleRadioButton.Checked = false;
 			this.maleRadioButton.Enabled = false;
 			this.femaleRadioButton.Enabled = false;
 			this.rankFromTextBox.Text = "";
@@ -512,6 +516,7 @@ namespace TimeMeasurementMan.View
 			{
 				dialog.ListViewToModel(tournament);
 			}
+			dialog.Dispose();
 
 			return ret;
 
@@ -539,9 +544,12 @@ namespace TimeMeasurementMan.View
 			{
 				try
 				{
-					Int32.Parse(ctrl.Text.Trim());
+					if (ctrl == this.ageFromTextBox || ctrl == this.ageToTextBox)
+						UInt16.Parse(ctrl.Text.Trim());
+					else
+						UInt32.Parse(ctrl.Text.Trim());
 				}
-				catch (System.FormatException)
+				catch (System.SystemException) // 書式違い・桁あふれ
 				{
 					e.Cancel = true;
 					MessageBox.Show("数値しか入力できません。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);

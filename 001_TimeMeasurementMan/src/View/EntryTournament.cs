@@ -293,6 +293,7 @@ namespace TimeMeasurementMan.View
 			{
 				dialog.ViewToModel(tournament, displaySetting);
 			}
+			dialog.Dispose();
 			return result;
 		}
 		#endregion
