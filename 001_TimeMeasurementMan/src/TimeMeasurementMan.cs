@@ -1482,6 +1482,7 @@ namespace TimeMeasurementMan
                 this.DisplayAthleteList();
 
                 this.awardLayoutSetting.Clear();
+                this.isDirty = false;
 
                 this.SetApplicationMode(ApplicationMode.Entry);
             }
@@ -1669,7 +1670,8 @@ namespace TimeMeasurementMan
         private void stopMenuItem_Click(object sender, System.EventArgs e)
         {
             this.Stop(false);
-            PrintRanking.Print(PrintRanking.PrintMode.Remains, this.displaySetting, this.tournament, !this.license.IsValid());
+            if (this.tournament.Finished)
+                PrintRanking.Print(PrintRanking.PrintMode.Remains, this.displaySetting, this.tournament, !this.license.IsValid());
         }
 
         private void clearResultMenuItem_Click(object sender, System.EventArgs e)
@@ -1848,9 +1850,10 @@ namespace TimeMeasurementMan
                     Graphics bmpGraphics = Graphics.FromImage(bmp);
                     try
                     {
-                        Brush brush = new System.Drawing.SolidBrush(this.lapTimePanel.BackColor);
-                        bmpGraphics.FillRectangle(brush, new RectangleF(0, 0, this.lapTimePanel.Width, this.lapTimePanel.Height));
-                        bmpGraphics.DrawString(dispTime, this.lapTimePanel.Font, new SolidBrush(this.lapTimePanel.ForeColor), 0, 0);
+                        using (Brush brush = new System.Drawing.SolidBrush(this.lapTimePanel.BackColor))
+                            bmpGraphics.FillRectangle(brush, new RectangleF(0, 0, this.lapTimePanel.Width, this.lapTimePanel.Height));
+                        using (Brush brush = new SolidBrush(this.lapTimePanel.ForeColor))
+                            bmpGraphics.DrawString(dispTime, this.lapTimePanel.Font, brush, 0, 0);
                     }
                     finally
                     {
@@ -1863,6 +1866,7 @@ namespace TimeMeasurementMan
                     if (topPos < 0) topPos = 0;
 
                     g.DrawImage(bmp, leftPos, topPos);
+                    bmp.Dispose();
                 }
                 finally
                 {
@@ -2207,6 +2211,8 @@ namespace TimeMeasurementMan
 
         private void SetKeyEvents(DataGrid grid)
         {
+            grid.KeyDown -= new KeyEventHandler(this.entriesDataGrid_KeyDown);
+            grid.KeyPress -= new KeyPressEventHandler(this.entriesDataGrid_KeyPress);
             grid.KeyDown += new KeyEventHandler(this.entriesDataGrid_KeyDown);
             grid.KeyPress += new KeyPressEventHandler(this.entriesDataGrid_KeyPress);
 
@@ -2234,6 +2240,8 @@ namespace TimeMeasurementMan
 
                 if (textBox != null)
                 {
+                    textBox.KeyDown -= new KeyEventHandler(this.entriesDataGrid_KeyDown);
+                    textBox.KeyPress -= new KeyPressEventHandler(this.entriesDataGrid_KeyPress);
                     textBox.KeyDown += new KeyEventHandler(this.entriesDataGrid_KeyDown);
                     textBox.KeyPress += new KeyPressEventHandler(this.entriesDataGrid_KeyPress);
                 }
@@ -2270,6 +2278,7 @@ namespace TimeMeasurementMan
                 try
                 {
                     TournamentFileIO.LoadFromFile(fileName, this.tournament, this.displaySetting, this.awardLayoutSetting);
+                    this.isDirty = false;
                 }
                 catch (SampleModeException ex)
                 {
