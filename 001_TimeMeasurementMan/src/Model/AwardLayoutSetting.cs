@@ -133,6 +133,7 @@ namespace TimeMeasurementMan.Model
 						break;
 					}
 				}
+				p.Dispose();
 			}
 			xlsReportCtrl.Printer.Copies = Copies;
 

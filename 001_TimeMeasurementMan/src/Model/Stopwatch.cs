@@ -61,7 +61,10 @@ namespace TimeMeasurementMan.Model
 		/// </summary>
 		public void Pause()
 		{
-			pauseTime = System.DateTime.Now;
+			if (!paused)
+			{
+				pauseTime = System.DateTime.Now;
+			}
 			paused = true;
 		}
 
