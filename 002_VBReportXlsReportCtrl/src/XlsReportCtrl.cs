@@ -77,7 +77,7 @@ namespace VBReport.XlsReportCtrl
 			SetStyle( ControlStyles.UserPaint, true );
 			SetStyle( ControlStyles.AllPaintingInWmPaint, true );
 			SetStyle( ControlStyles.DoubleBuffer, true );
-			if( !DesignMode ) {
+			if( LicenseManager.UsageMode != LicenseUsageMode.Designtime ) {
 				m_XlsCrtR = new XlsCrtR.XlsCrt(800912677,typeof(XlsReportCtrl));
 			}
 			m_XlsStart = new XlsStart(this);
@@ -366,6 +366,7 @@ namespace VBReport.XlsReportCtrl
 			get {
 				ResourceManager rm;
 				rm = new ResourceManager( "VBReport.XlsReportCtrl.Resource", GetType().Assembly );
+				m_strErrorMessage = ( m_nErrorNo == xlErrorNo.errNoError ) ? "" : null;
 				switch( m_nErrorNo ) {
 					case xlErrorNo.errDontOpen:
 						m_strErrorMessage = rm.GetString("errDontOpen");
@@ -630,7 +631,6 @@ namespace VBReport.XlsReportCtrl
 			fd.strPage = strPage;
 			FromTo pg = new FromTo( strPage );
 			m_nPage = ( int )pg.Total;
-			m_nMaxPage += m_nPage;
 			fd.nPageCount = m_nPage;
 			m_FileData.Add( fd );
 			m_XlsView.PDFSubject = strSheetName;
@@ -644,6 +644,7 @@ namespace VBReport.XlsReportCtrl
 				if( m_XlsCrtR.ErrorNo != 0 ) {
 					SetError( (m_XlsCrtR.ErrorNo == global::XlsCrtR.xlErrorNo.errBookVersion)?xlErrorNo.errVersion:(xlErrorNo)m_XlsCrtR.ErrorNo );
 					m_FileData.RemoveAt( m_nFileCount );
+					File.Delete( fd.strFileName );
 					return;
 				}
 				int nVersion = 0;
@@ -652,6 +653,7 @@ namespace VBReport.XlsReportCtrl
 					SetError( xlErrorNo.errVersion );
 					m_FileData.RemoveAt( m_nFileCount );
 					m_XlsCrtR.CloseBook(false);
+					File.Delete( fd.strFileName );
 					return;
 				}
 				m_nVersion = (xlVersion)nVersion;
@@ -660,6 +662,7 @@ namespace VBReport.XlsReportCtrl
 					SetError( xlErrorNo.errNotSheet );
 					m_FileData.RemoveAt( m_nFileCount );
 					m_XlsCrtR.CloseBook(false);
+					File.Delete( fd.strFileName );
 					return;
 				}
 				m_XlsCrtR.SheetNo = m_nSheetNo;
@@ -668,12 +671,14 @@ namespace VBReport.XlsReportCtrl
 				if( m_XlsCrtR.ErrorNo != 0 ) {
 					SetError( (m_XlsCrtR.ErrorNo == global::XlsCrtR.xlErrorNo.errBookVersion)?xlErrorNo.errVersion:(xlErrorNo)m_XlsCrtR.ErrorNo );
 					m_FileData.RemoveAt( m_nFileCount );
+					File.Delete( fd.strFileName );
 					return;
 				}
 				m_XlsCrtR.SheetName = fd.strSheetName;
 			}
 			// init
 			m_XlsView.InitViewData( false );
+			m_nMaxPage += m_nPage;
 			m_nFileCount++;
 			m_bOpen = true;
 		}
@@ -1657,11 +1662,13 @@ namespace VBReport.XlsReportCtrl
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			if( DesignMode ) {
-				e.Graphics.DrawString(
-					m_strViewCaption,
-					Font,
-					new SolidBrush( ForeColor ),
-					0, 0 );
+				using( SolidBrush brush = new SolidBrush( ForeColor ) ) {
+					e.Graphics.DrawString(
+						m_strViewCaption,
+						Font,
+						brush,
+						0, 0 );
+				}
 			} else {
 				if( m_bPreView ) {
 					XlsGraphics xg = new XlsGraphics( e.Graphics, 0 );
