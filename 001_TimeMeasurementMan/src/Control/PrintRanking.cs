@@ -43,30 +43,33 @@ namespace TimeMeasurementMan.Control
 
 			private void DoPrintBody()
 			{
-				int startRank = tournament.PrintRanking;
+				int startRank;
 				ArrayList defferenceForRanking = new ArrayList();
-				switch (mode) {
-					case PrintMode.All:
-						startRank = 0;
-						for (int i = 0; i < tournament.CountFinishAthletes(); i ++) {
-							defferenceForRanking.Add(tournament.GetAthleteByGeneralAward(i));
-						}
-						break;
-					case PrintMode.Occasional:
-						if (tournament.CountFinishAthletes() - tournament.PrintRanking >= PAGE_PAR_LINES) {
-							tournament.PrintRanking += PAGE_PAR_LINES;
-							for (int i = 0; i < PAGE_PAR_LINES; i ++) {
-								int rank = startRank + i;
-								defferenceForRanking.Add(tournament.GetAthleteByGeneralAward(rank));
+				lock (tournament) {
+					startRank = tournament.PrintRanking;
+					switch (mode) {
+						case PrintMode.All:
+							startRank = 0;
+							for (int i = 0; i < tournament.CountFinishAthletes(); i ++) {
+								defferenceForRanking.Add(tournament.GetAthleteByGeneralAward(i));
 							}
-						}
-						break;
-					case PrintMode.Remains:
-						tournament.PrintRanking = tournament.CountFinishAthletes();
-						for (int i = startRank; i < tournament.CountFinishAthletes(); i ++) {
-							defferenceForRanking.Add(tournament.GetAthleteByGeneralAward(i));
-						}
-						break;
+							break;
+						case PrintMode.Occasional:
+							if (tournament.CountFinishAthletes() - tournament.PrintRanking >= PAGE_PAR_LINES) {
+								tournament.PrintRanking += PAGE_PAR_LINES;
+								for (int i = 0; i < PAGE_PAR_LINES; i ++) {
+									int rank = startRank + i;
+									defferenceForRanking.Add(tournament.GetAthleteByGeneralAward(rank));
+								}
+							}
+							break;
+						case PrintMode.Remains:
+							tournament.PrintRanking = tournament.CountFinishAthletes();
+							for (int i = startRank; i < tournament.CountFinishAthletes(); i ++) {
+								defferenceForRanking.Add(tournament.GetAthleteByGeneralAward(i));
+							}
+							break;
+					}
 				}
 				if (defferenceForRanking.Count < 1) {
 					return;
