@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using TimeMeasurementMan.Model;
 using TimeMeasurementMan.Model.Exceptions;
@@ -194,6 +195,25 @@ namespace TimeMeasurementMan.Tests
 			Assert.Equal(0, t.CountAthletes());
 			Assert.Equal(0, t.CountLapTimes());
 			Assert.Equal("総合", ((Award)Assert.Single(t.Awards)).Title);
+		}
+
+		[Fact]
+		public void StopAnsweredNoKeepsTheRaceRunningAndPrintsNoRanking() {
+			using (var main = new global::TimeMeasurementMan.TimeMeasurementMan()) {
+				BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+				Tournament t = (Tournament)typeof(global::TimeMeasurementMan.TimeMeasurementMan).GetField("tournament", flags).GetValue(main);
+				FieldInfo mode = typeof(global::TimeMeasurementMan.TimeMeasurementMan).GetField("applicationMode", flags);
+				mode.SetValue(main, Enum.Parse(mode.FieldType, "Tournament"));
+				t.AddAthlete(Entrants.Runner(11));
+				t.AddAthlete(Entrants.Runner(12));
+				Entrants.Race(t, 11);
+
+				var messages = Dialogs.Messages(() => typeof(global::TimeMeasurementMan.TimeMeasurementMan).GetMethod("stopMenuItem_Click", flags).Invoke(main, new object[] { null, EventArgs.Empty }));
+				Thread.Sleep(1000); // a ranking print would take its rows on its own thread
+				Assert.Equal(new[] { "競技をストップします (再開できません)。よろしいですか?" }, messages);
+				Assert.True(t.Started);
+				Assert.Equal(0, t.PrintRanking);
+			}
 		}
 	}
 }
