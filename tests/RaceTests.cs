@@ -200,15 +200,16 @@ namespace TimeMeasurementMan.Tests
 		[Fact]
 		public void StopAnsweredNoKeepsTheRaceRunningAndPrintsNoRanking() {
 			using (var main = new global::TimeMeasurementMan.TimeMeasurementMan()) {
+				Type form = main.GetType();
 				BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-				Tournament t = (Tournament)typeof(global::TimeMeasurementMan.TimeMeasurementMan).GetField("tournament", flags).GetValue(main);
-				FieldInfo mode = typeof(global::TimeMeasurementMan.TimeMeasurementMan).GetField("applicationMode", flags);
+				Tournament t = (Tournament)form.GetField("tournament", flags).GetValue(main);
+				FieldInfo mode = form.GetField("applicationMode", flags);
 				mode.SetValue(main, Enum.Parse(mode.FieldType, "Tournament"));
 				t.AddAthlete(Entrants.Runner(11));
 				t.AddAthlete(Entrants.Runner(12));
 				Entrants.Race(t, 11);
 
-				var messages = Dialogs.Messages(() => typeof(global::TimeMeasurementMan.TimeMeasurementMan).GetMethod("stopMenuItem_Click", flags).Invoke(main, new object[] { null, EventArgs.Empty }));
+				var messages = Dialogs.Messages(() => form.GetMethod("stopMenuItem_Click", flags).Invoke(main, new object[] { null, EventArgs.Empty }));
 				Thread.Sleep(1000); // a ranking print would take its rows on its own thread
 				Assert.Equal(new[] { "競技をストップします (再開できません)。よろしいですか?" }, messages);
 				Assert.True(t.Started);
