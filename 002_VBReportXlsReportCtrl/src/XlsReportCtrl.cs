@@ -40,7 +40,7 @@ namespace VBReport.XlsReportCtrl
 		private XlsPrinter		m_XlsPrinter;
 		internal frmProgress	m_Progress;
 		private string			m_strFileName;
-		private string			m_strDumyOut;
+		private string			m_strDummyOut;
 
 		private bool			m_bUseDesignFile;
 		private xlVersion		m_nVersion;
@@ -88,7 +88,7 @@ namespace VBReport.XlsReportCtrl
 			m_XlsPrinter = new XlsPrinter(this);
 			m_XlsView = new XlsView(this);
 			m_strFileName = "";
-			m_strDumyOut = "";
+			m_strDummyOut = "";
 			m_nCtrlMode = xlCtrlMode.cmView;
 			m_bExcelMode = false;
 			m_bDoubleMode = false;
@@ -217,25 +217,25 @@ namespace VBReport.XlsReportCtrl
 		}
 		public Size GetMaxData() {
 			Size sz;
-			sz = m_XlsCrtR.get_MaxData( global::XlsCrtR.xlPoint.xlHOME );
+			sz = m_XlsCrtR.get_MaxData( xlPoint.xlHOME );
 			SetError( m_XlsCrtR.ErrorNo );
 			return sz;
 		}
 		public Size GetMaxData( xlPoint pt ) {
 			Size sz;
-			sz = m_XlsCrtR.get_MaxData( (XlsCrtR.xlPoint)pt );
+			sz = m_XlsCrtR.get_MaxData( pt );
 			SetError( m_XlsCrtR.ErrorNo );
 			return sz;
 		}
 		public Size GetMaxArea() {
 			Size sz;
-			sz = m_XlsCrtR.get_MaxArea( global::XlsCrtR.xlPoint.xlDATA );
+			sz = m_XlsCrtR.get_MaxArea( xlPoint.xlDATA );
 			SetError( m_XlsCrtR.ErrorNo );
 			return sz;
 		}
 		public Size GetMaxArea( xlPoint pt ) {
 			Size sz;
-			sz = m_XlsCrtR.get_MaxArea( (XlsCrtR.xlPoint)pt );
+			sz = m_XlsCrtR.get_MaxArea( pt );
 			SetError( m_XlsCrtR.ErrorNo );
 			return sz;
 		}
@@ -550,10 +550,9 @@ namespace VBReport.XlsReportCtrl
 						break;
 				}
 				if( m_strErrorMessage == null ) {
-					string wk = "エラーメッセージが取得できません。";
-					return(string)wk.Clone();
+					return "エラーメッセージが取得できません。";
 				}
-				return (string)m_strErrorMessage.Clone();
+				return m_strErrorMessage;
 			}
 		}
 
@@ -641,8 +640,8 @@ namespace VBReport.XlsReportCtrl
 				} else {
 					m_XlsCrtR.OpenBookEmbed( fd.strFileName, m_bytes );
 				}
-				if( m_XlsCrtR.ErrorNo != 0 ) {
-					SetError( (m_XlsCrtR.ErrorNo == global::XlsCrtR.xlErrorNo.errBookVersion)?xlErrorNo.errVersion:(xlErrorNo)m_XlsCrtR.ErrorNo );
+				if( m_XlsCrtR.ErrorNo != xlErrorNo.errNoError ) {
+					SetError( (m_XlsCrtR.ErrorNo == xlErrorNo.errBookVersion)?xlErrorNo.errVersion:m_XlsCrtR.ErrorNo );
 					m_FileData.RemoveAt( m_nFileCount );
 					File.Delete( fd.strFileName );
 					return;
@@ -668,8 +667,8 @@ namespace VBReport.XlsReportCtrl
 				m_XlsCrtR.SheetNo = m_nSheetNo;
 			} else {
 				m_XlsCrtR.CreateBook( fd.strFileName, 1, m_nVersion );
-				if( m_XlsCrtR.ErrorNo != 0 ) {
-					SetError( (m_XlsCrtR.ErrorNo == global::XlsCrtR.xlErrorNo.errBookVersion)?xlErrorNo.errVersion:(xlErrorNo)m_XlsCrtR.ErrorNo );
+				if( m_XlsCrtR.ErrorNo != xlErrorNo.errNoError ) {
+					SetError( (m_XlsCrtR.ErrorNo == xlErrorNo.errBookVersion)?xlErrorNo.errVersion:m_XlsCrtR.ErrorNo );
 					m_FileData.RemoveAt( m_nFileCount );
 					File.Delete( fd.strFileName );
 					return;
@@ -711,18 +710,17 @@ namespace VBReport.XlsReportCtrl
 				return;
 			}
 			// set start row
-			int nTemp = (m_nRowIndex == 0)?0:-1;
-			bool bOneRow = (nTemp==0)?true:false;
+			bool bOneRow = (m_nRowIndex == 0);
 			// select 2 page sheet
 			m_XlsCrtR.SheetNo = m_nSheetNo + 1;
 			// count set
 			int nCount = m_nRowCount;
 			if( nCount == -1 ) {
-				sz = m_XlsCrtR.get_MaxArea( global::XlsCrtR.xlPoint.xlDATA );
+				sz = m_XlsCrtR.get_MaxArea( xlPoint.xlDATA );
 				nCount = sz.Height + 1;
 			}
 			m_XlsCrtR.RowCopyEx( m_nSheetNo + 2, m_nStartRow, m_nRowIndex, nCount );
-			if( m_XlsCrtR.ErrorNo != 0 ) {
+			if( m_XlsCrtR.ErrorNo != xlErrorNo.errNoError ) {
 				SetError( xlErrorNo.errLocate );
 				return;
 			}
@@ -937,9 +935,9 @@ namespace VBReport.XlsReportCtrl
 				return;
 			}
 			// make file
-			if( m_strDumyOut.Length != 0 ) {
+			if( m_strDummyOut.Length != 0 ) {
 				try {
-					File.Copy( m_strDumyOut, strFileName, true );
+					File.Copy( m_strDummyOut, strFileName, true );
 				} catch {
 					SetError( xlErrorNo.errSaveAbort );
 					GetWorkFile( false );
@@ -1002,11 +1000,11 @@ namespace VBReport.XlsReportCtrl
 			m_bPreView = m_bSetViewData = false;
 		}
 		internal bool SetPrinter(bool bDialogMode, string strPrinterName) {
-			bool b = m_XlsView.SetPrinter2( bDialogMode, strPrinterName );
+			bool bResult = m_XlsView.SetPrinter2( bDialogMode, strPrinterName );
 			if( bDialogMode && m_nCtrlMode == xlCtrlMode.cmView ) {
 				Invalidate();
 			}
-			return b;
+			return bResult;
 		}
 
 		//-----------------------------------------------------------------
@@ -1049,11 +1047,11 @@ namespace VBReport.XlsReportCtrl
 				return(xlViewZoom)m_XlsView.GetZoom();
 			}
 			set {
-				int i = (int)value;
-				if( i < -3 || (i >= 0 && i < 20) ) {
-					i = 20;
+				int nZoom = (int)value;
+				if( nZoom < -3 || (nZoom >= 0 && nZoom < 20) ) {
+					nZoom = 20;
 				}
-				m_XlsView.SetZoom( i );
+				m_XlsView.SetZoom( nZoom );
 				if( m_nCtrlMode == xlCtrlMode.cmView ) {
 					SetScrollInfo();
 					Invalidate();
@@ -1375,26 +1373,26 @@ namespace VBReport.XlsReportCtrl
 		internal void SetCanvasData( CanvasData cd ) {
 			m_XlsView.SetCanvasData( cd );
 		}
-		internal bool GetPrintPage( int nCount1, ref int nCount2, ref int nStartNo, ref int nFrom, ref int nTo , ref int nCopies, int nTotal ) {
+		internal bool GetPrintPage( int nFileIndex, ref int nPage, ref int nStartNo, ref int nFrom, ref int nTo , ref int nCopies, int nTotal ) {
 			int nMax;
 			nMax = (m_nViewPage==0)?m_nMaxPage : m_nViewPage;
 			nCopies = m_nCopies;
 			bool bCheck = false;
 			FromTo pg;
 			while( true ) {
-				if( nCount2 > nMax ) break;
-				if(( (FileData)m_FileData[nCount1] ).nRealPageCount + nTotal < nCount2 ) break;
+				if( nPage > nMax ) break;
+				if(( (FileData)m_FileData[nFileIndex] ).nRealPageCount + nTotal < nPage ) break;
 				pg = new FromTo( m_strPageNo );
-				bCheck = pg.Check( nCount2 );
+				bCheck = pg.Check( nPage );
 				if( bCheck ) break;
-				nCount2++;
+				nPage++;
 			}
 			if( bCheck ) {
 				int nIndex;
-				nIndex = nCount2;
+				nIndex = nPage;
 				nIndex -= nTotal;
 				FromTo pg2;
-				pg2 = new FromTo( ((FileData)m_FileData[nCount1]).strPage );
+				pg2 = new FromTo( ((FileData)m_FileData[nFileIndex]).strPage );
 				int nCnt = 0;
 				nFrom = 1;
 				while(true) {
@@ -1404,7 +1402,7 @@ namespace VBReport.XlsReportCtrl
 					if( nCnt == nIndex ) break;
 					nFrom++;
 				}
-				nStartNo = nCount2 - nFrom + 1;
+				nStartNo = nPage - nFrom + 1;
 				nTo = nFrom;					// To Save
 			}
 			return bCheck;
@@ -1454,16 +1452,16 @@ namespace VBReport.XlsReportCtrl
 		//-----------------------------------------------------------------
 		// Private Function
 		//-----------------------------------------------------------------
-		void GetWorkFile( bool bDelete ) {
-			if( m_strDumyOut.Length != 0 ) {
+		void GetWorkFile( bool bCreate ) {
+			if( m_strDummyOut.Length != 0 ) {
 				try {
-					File.Delete( m_strDumyOut );
+					File.Delete( m_strDummyOut );
 				} catch {
 				}
 			}
-			m_strDumyOut = "";
-			if( bDelete ) {
-				m_strDumyOut = Path.GetTempFileName();
+			m_strDummyOut = "";
+			if( bCreate ) {
+				m_strDummyOut = Path.GetTempFileName();
 			}
 		}
 		void ClearReport() {
@@ -1483,13 +1481,13 @@ namespace VBReport.XlsReportCtrl
 			if( m_bSetViewData ) {
 				return xlErrorNo.errNoError;
 			}
-			bool bBool = false;
+			bool bStop = false;
 			// ExcelMode
 			xlErrorNo nRes;
 			if( m_bExcelMode ) {
 				GetWorkFile( true );
 				try {
-					File.Delete( m_strDumyOut );
+					File.Delete( m_strDummyOut );
 				} catch {
 				}
 				nRes = ExcelFunc( false, m_nVersion, "処理中..." );
@@ -1514,8 +1512,8 @@ namespace VBReport.XlsReportCtrl
 			}
 			for( int i = 0; i < m_nFileCount; i++ ) {
 				if( m_nFileCount >= m_nViewProgressCount ) {
-					bBool = SetProgress( xlProgressType.pgData, i + 1, m_nFileCount );
-					if( bBool ) {
+					bStop = SetProgress( xlProgressType.pgData, i + 1, m_nFileCount );
+					if( bStop ) {
 						if( ProgressDialog ) {
 							m_Progress.SetState( true );
 							if( frm != null )  { frm.Enabled = true; frm.Activate(); }
@@ -1525,7 +1523,7 @@ namespace VBReport.XlsReportCtrl
 					}
 				}
 				FileData fd = ( FileData )m_FileData[i];
-				string strFileName = m_bExcelMode ? m_strDumyOut : fd.strFileName;
+				string strFileName = m_bExcelMode ? m_strDummyOut : fd.strFileName;
 				int nIndex = m_bExcelMode ? i : -1;
 				m_XlsView.SetData( strFileName, fd.strSheetName, nIndex, fd.strPage );
 			}
@@ -1574,7 +1572,7 @@ namespace VBReport.XlsReportCtrl
 			} else {
 				XlsSave xs = new XlsSave( this );
 				if( xs.StartExcel() ) {
-					nErr = xs.SaveFile( m_strDumyOut, nVersion );
+					nErr = xs.SaveFile( m_strDummyOut, nVersion );
 					xs.ReleaseExcel();
 					xs = null;
 					GC.Collect();
@@ -1600,23 +1598,23 @@ namespace VBReport.XlsReportCtrl
 			}
 		}
 		internal bool SetProgress( xlProgressType nType, int nCount, int nTotal ) {
-			bool bBool = false;
+			bool bStop = false;
 			if( !m_bProgressDialog ) {
 				// call Progress event
-				XlsReportProgressArgs pr = new XlsReportProgressArgs( nType, nCount, nTotal, bBool );
+				XlsReportProgressArgs pr = new XlsReportProgressArgs( nType, nCount, nTotal, bStop );
 				OnProgress( pr );
-				bBool = pr.Stop;
+				bStop = pr.Stop;
 			} else {
 				m_Progress.SetPage( nTotal, nCount );
-				bBool = m_Progress.GetState();
+				bStop = m_Progress.GetState();
 				Application.DoEvents();
 			}
-			return bBool;
+			return bStop;
 		}
 		void SetScrollInfo() {
 			Size sz = m_XlsView.GetPaperSize();
-			int nTemp = vScrollBar.Value;
-			int nTemp2 = hScrollBar.Value;
+			int nOldV = vScrollBar.Value;
+			int nOldH = hScrollBar.Value;
 			if( Width >= sz.Width ) {
 				hScrollBar.Value = 0;
 				hScrollBar.Hide();
@@ -1637,18 +1635,18 @@ namespace VBReport.XlsReportCtrl
 				return;
 			}
 			// preserving data
-			int nTemp3 = vScrollBar.Maximum - vScrollBar.LargeChange + 1;
-			int nTemp4 = hScrollBar.Maximum - hScrollBar.LargeChange + 1;
+			int nOldVEnd = vScrollBar.Maximum - vScrollBar.LargeChange + 1;
+			int nOldHEnd = hScrollBar.Maximum - hScrollBar.LargeChange + 1;
 			// SetScrollInfo
 			vScrollBar.Maximum = sz.Height;
 			hScrollBar.Maximum = sz.Width;
 			vScrollBar.LargeChange = Height - hScrollBar.Height < 0?0:Height - hScrollBar.Height;
 			hScrollBar.LargeChange = Width - vScrollBar.Width < 0?0:Width - vScrollBar.Width;
 			//check last position
-			if( nTemp3 <= nTemp && vScrollBar.LargeChange != 0 ) {
+			if( nOldVEnd <= nOldV && vScrollBar.LargeChange != 0 ) {
 				vScrollBar.Value = ( vScrollBar.Maximum - vScrollBar.LargeChange ) + 1;
 			}
-			if( nTemp4 <= nTemp2 && hScrollBar.LargeChange != 0 ) {
+			if( nOldHEnd <= nOldH && hScrollBar.LargeChange != 0 ) {
 				hScrollBar.Value = ( hScrollBar.Maximum - hScrollBar.LargeChange ) + 1;
 			}
 			//Step is Large/4
@@ -1687,12 +1685,10 @@ namespace VBReport.XlsReportCtrl
 				Size = new Size( Width, 32 );
 			}
 
-			int nRot;
 			if( m_nCtrlMode == xlCtrlMode.cmView ) {
 				m_XlsView.SetViewBounds( this.Bounds );
 				// realign
-				nRot = m_XlsView.GetZoom2();
-				m_XlsView.SetZoom( nRot );
+				m_XlsView.SetZoom( m_XlsView.GetZoom2() );
 			}
 			SetScrollInfo();
 			Invalidate();
@@ -1752,26 +1748,26 @@ namespace VBReport.XlsReportCtrl
 			Rectangle rcH = new Rectangle( hScrollBar.Location.X, hScrollBar.Location.Y, hScrollBar.Size.Width, hScrollBar.Size.Height );
 
 			ScrollBar sb;
-			int nTemp;
+			int nVisible;
 			if( rcV.Contains( e.X, e.Y ) && m_bVScroll ) {
 				sb = vScrollBar;
-				nTemp = Height - hScrollBar.Height;
+				nVisible = Height - hScrollBar.Height;
 			} else if( rcH.Contains( e.X, e.Y ) && m_bHScroll ) {
 				sb = hScrollBar;
-				nTemp = Width - vScrollBar.Width;
+				nVisible = Width - vScrollBar.Width;
 			} else {
 				if( m_bVScroll ) {
 					sb = vScrollBar;
-					nTemp = Height - hScrollBar.Height;
+					nVisible = Height - hScrollBar.Height;
 				} else {
 					sb = hScrollBar;
-					nTemp = Width - vScrollBar.Width;
+					nVisible = Width - vScrollBar.Width;
 				}
 			}
 
 			if( e.Delta < 0 ) {
-				if( sb.Value + sb.SmallChange > ( sb.Maximum - nTemp + 1 ) ) {
-					sb.Value = sb.Maximum - nTemp + 1;
+				if( sb.Value + sb.SmallChange > ( sb.Maximum - nVisible + 1 ) ) {
+					sb.Value = sb.Maximum - nVisible + 1;
 				} else {
 					sb.Value += sb.SmallChange;
 				}

@@ -285,8 +285,8 @@ namespace XlsCrtR
 					Rectangle rc = m_SelRects[i];
 					ICellStyle style = null;
 					if( i < m_SelVars.Count ) {
-						ICell var = GetCell( m_Sheet, m_SelVars[i].X, m_SelVars[i].Y );
-						if( var != null ) style = var.CellStyle;
+						ICell varCell = GetCell( m_Sheet, m_SelVars[i].X, m_SelVars[i].Y );
+						if( varCell != null ) style = varCell.CellStyle;
 					}
 					for( int y = rc.Top; y < rc.Bottom; y++ ) {
 						IRow row = m_Sheet.GetRow( y ) ?? m_Sheet.CreateRow( y );
