@@ -67,7 +67,7 @@ namespace TimeMeasurementMan.Tests
 
 			t.AddFinish(t.FindAthleteByBib(12));
 			Assert.Equal(1, t.CountFinishAthletes());
-			Assert.Equal(1, t.RemainAthetes()); // 11 and 13 on the course, one time waits for a bib
+			Assert.Equal(1, t.RemainAthletes()); // 11 and 13 on the course, one time waits for a bib
 			t.AddFinish(t.FindAthleteByBib(11));
 			Assert.Equal(t.LapTimes(0), t.FindAthleteByBib(12).Time);
 			Assert.Equal(t.LapTimes(1), t.FindAthleteByBib(11).Time);
@@ -77,7 +77,7 @@ namespace TimeMeasurementMan.Tests
 			Assert.False(t.Started);
 			Assert.True(t.Finished);
 			Assert.Equal(AthleteStatus.Retire, retired.Status);
-			Assert.Equal(0, t.RemainAthetes());
+			Assert.Equal(0, t.RemainAthletes());
 			Assert.Equal(new uint[] { 12, 11, 13 }, Entrants.Bibs(t.Awards[0]));
 			Assert.Equal("ﾘﾀｲｱ", new AwardResult((Award)t.Awards[0], retired).RankText);
 		}

@@ -1365,7 +1365,7 @@ namespace TimeMeasurementMan
                 this.lastDispGoalAthletes = dispGoalAthletes;
             }
 
-            string dispRemainAthletes = string.Format("{0}人", this.tournament.RemainAthetes());
+            string dispRemainAthletes = string.Format("{0}人", this.tournament.RemainAthletes());
             if (!dispRemainAthletes.Equals(this.lastDispRemainAthletes))
             {
                 this.remainAthleteLabel.Text = dispRemainAthletes;
@@ -1682,7 +1682,7 @@ namespace TimeMeasurementMan
 
         private void clearPrintedMenuItem_Click(object sender, System.EventArgs e)
         {
-            DataGrid grid = this.getGeneralAwardDataGird();
+            DataGrid grid = this.getGeneralAwardDataGrid();
             Award award = this.getGeneralAward();
 
             if (grid != null && grid.CurrentRowIndex < award.CountAthletes())
@@ -1698,7 +1698,7 @@ namespace TimeMeasurementMan
 
         private void cancelTimeMenuItem_Click(object sender, System.EventArgs e)
         {
-            DataGrid grid = this.getGeneralAwardDataGird();
+            DataGrid grid = this.getGeneralAwardDataGrid();
             Award award = this.getGeneralAward();
 
             if (grid != null && grid.CurrentRowIndex < award.CountAthletes())
@@ -1713,7 +1713,7 @@ namespace TimeMeasurementMan
 
         private void rankUpMenuItem_Click(object sender, System.EventArgs e)
         {
-            DataGrid grid = this.getGeneralAwardDataGird();
+            DataGrid grid = this.getGeneralAwardDataGrid();
             Award award = this.getGeneralAward();
 
             if (grid != null && grid.CurrentRowIndex < award.CountAthletes())
@@ -1728,7 +1728,7 @@ namespace TimeMeasurementMan
 
         private void rankDownMenuItem_Click(object sender, System.EventArgs e)
         {
-            DataGrid grid = this.getGeneralAwardDataGird();
+            DataGrid grid = this.getGeneralAwardDataGrid();
             Award award = this.getGeneralAward();
 
             if (grid != null && grid.CurrentRowIndex < award.CountAthletes())
@@ -1743,7 +1743,7 @@ namespace TimeMeasurementMan
 
         private void printMenuItem_Click(object sender, System.EventArgs e)
         {
-            DataGrid grid = this.getGeneralAwardDataGird();
+            DataGrid grid = this.getGeneralAwardDataGrid();
             if (grid == null) return;
 
             Cursor.Current = Cursors.WaitCursor;
@@ -1944,7 +1944,7 @@ namespace TimeMeasurementMan
             this.printModeLabel.Text = this.displaySetting.AutoPrint ? "自動" : "手動";
         }
 
-        private void DisplayEntringBibNumber()
+        private void DisplayEnteringBibNumber()
         {
             this.listGoalTimeForm.UpdateBib(this.entryBibNumber);
         }
@@ -1963,7 +1963,7 @@ namespace TimeMeasurementMan
             if (this.tournament.CountLapTimes() > this.tournament.CountFinishAthletes() && this.entryBibNumber.Length < 6)
             {
                 this.entryBibNumber = this.entryBibNumber + ch;
-                this.DisplayEntringBibNumber();
+                this.DisplayEnteringBibNumber();
             }
         }
 
@@ -1972,7 +1972,7 @@ namespace TimeMeasurementMan
             if (this.entryBibNumber.Length > 0)
             {
                 this.entryBibNumber = this.entryBibNumber.Substring(0, this.entryBibNumber.Length - 1);
-                this.DisplayEntringBibNumber();
+                this.DisplayEnteringBibNumber();
             }
         }
 
@@ -2010,7 +2010,7 @@ namespace TimeMeasurementMan
 
         private void RegistLapTime()
         {
-            if (this.tournament.RemainAthetes() > 0 && this.tournament.CountLapTimes() < this.tournament.CountAthletes())
+            if (this.tournament.RemainAthletes() > 0 && this.tournament.CountLapTimes() < this.tournament.CountAthletes())
             {
                 this.tournament.AddLapTime();
                 this.PrintNotPrinted();
@@ -2391,7 +2391,7 @@ namespace TimeMeasurementMan
             }
         }
 
-        private DataGrid getGeneralAwardDataGird()
+        private DataGrid getGeneralAwardDataGrid()
         {
             if (tabControl.TabPages.Count < 2) return null;
 

@@ -13,7 +13,7 @@ namespace TimeMeasurementMan.Control
 		class PrintBody
 		{
 			global::TimeMeasurementMan.View.DisplaySetting displaySetting;
-			Model.Tournament tournamnet;
+			Model.Tournament tournament;
 			Model.AwardLayoutSetting awardLayoutSetting;
 
 			bool resolvePrinted;
@@ -24,7 +24,7 @@ namespace TimeMeasurementMan.Control
 			public PrintBody(global::TimeMeasurementMan.View.DisplaySetting displaySetting,  Model.Tournament tournament,  Model.AwardLayoutSetting awardLayoutSetting, bool resolvePrinted, bool sampleMode,  ArrayList athletes)
 			{
 				this.displaySetting = displaySetting;
-				this.tournamnet = tournament;
+				this.tournament = tournament;
 				this.awardLayoutSetting = awardLayoutSetting;
 				this.resolvePrinted = resolvePrinted;
 				this.sampleMode = sampleMode;
@@ -34,8 +34,8 @@ namespace TimeMeasurementMan.Control
 			private ArrayList GetMatchAward(Model.Athlete athlete)
 			{
 				ArrayList ret = new ArrayList();
-				for (int i = 1; i < tournamnet.Awards.Count; i++) {
-					Model.Award award = (Model.Award)tournamnet.Awards[i];
+				for (int i = 1; i < tournament.Awards.Count; i++) {
+					Model.Award award = (Model.Award)tournament.Awards[i];
 					if (award.IsMatchCondition(athlete)) {
 						ret.Add(new Model.AwardResult(award, athlete));
 					}
@@ -52,8 +52,8 @@ namespace TimeMeasurementMan.Control
 				}
 
 				// 印刷範囲の先頭と末尾の総合結果
-				Model.AwardResult ar1 = null;
-				Model.AwardResult ar2 = null;
+				Model.AwardResult firstResult = null;
+				Model.AwardResult lastResult = null;
 
 				VBReport.XlsReportCtrl.XlsReportCtrl xlsReport = new VBReport.XlsReportCtrl.XlsReportCtrl();
 
@@ -69,29 +69,29 @@ namespace TimeMeasurementMan.Control
 
 					Model.Athlete athlete = (Model.Athlete)athletes[i];
 
-					Model.AwardResult ar = new Model.AwardResult((Model.Award)tournamnet.Awards[0], athlete);
+					Model.AwardResult ar = new Model.AwardResult((Model.Award)tournament.Awards[0], athlete);
 
-					if (ar1 == null) {
-						ar1 = ar;
+					if (firstResult == null) {
+						firstResult = ar;
 					}
-					ar2 = ar;
+					lastResult = ar;
 
 					// アスリートの属性に合致する部の配列
 					ArrayList otherAwardResults = GetMatchAward(athlete);
 
-					awardLayoutSetting.Execute(xlsReport, athlete, tournamnet.Title, displaySetting.TimeText(athlete.Time, true), ar, otherAwardResults, sampleMode);
+					awardLayoutSetting.Execute(xlsReport, athlete, tournament.Title, displaySetting.TimeText(athlete.Time, true), ar, otherAwardResults, sampleMode);
 
 				}
     		
 				// 印刷を実行する
-				if (ar1 != null) {
+				if (firstResult != null) {
 					string awardTitle;
 					if (athletes.Count > 1) {
 						awardTitle = String.Format("表彰状 {0}-{1}",
-							ar1.RankText, ar2.RankText);
+							firstResult.RankText, lastResult.RankText);
 					} else {
 						awardTitle = String.Format("表彰状 {0}",
-							ar1.RankText);
+							firstResult.RankText);
 					}
 
 					xlsReport.Out.DoPrint(awardTitle);

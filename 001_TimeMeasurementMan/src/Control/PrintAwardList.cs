@@ -51,10 +51,10 @@ namespace TimeMeasurementMan.Control
 				xlsReport.Cell("**AwardTitle", 0, 0).Value = award.Title;
 				xlsReport.Cell("**Title", 0, 0).Value = tournament.Title;
 
-				int atheletPageLine = 0;
+				int athletePageLine = 0;
 				for (int i = 0; i < award.AthleteArrayList().Count; i ++) {
 					// 1ページの行数を超えたら，次のページに印刷
-					if (atheletPageLine >= pageParLines) {
+					if (athletePageLine >= pageParLines) {
 						if (sampleMode) {
 							PrintSample.Execute(xlsReport);
 						}
@@ -63,19 +63,19 @@ namespace TimeMeasurementMan.Control
 						xlsReport.Option.ExcelMode = false;
 						xlsReport.Cell("**AwardTitle", 0, 0).Value = award.Title;
 						xlsReport.Cell("**Title", 0, 0).Value = tournament.Title;
-						atheletPageLine = 0;
+						athletePageLine = 0;
 					}
 					Model.Athlete athlete = award.Athletes(i);
 					try {
-						xlsReport.Cell("**Rank", 0, atheletPageLine).Value = award.GetRank(athlete);
-						xlsReport.Cell("**Time", 0, atheletPageLine).Value = displaySetting.TimeText(athlete.Time, false);
+						xlsReport.Cell("**Rank", 0, athletePageLine).Value = award.GetRank(athlete);
+						xlsReport.Cell("**Time", 0, athletePageLine).Value = displaySetting.TimeText(athlete.Time, false);
 					} catch (Model.Exceptions.RetireAthlete) {
-						xlsReport.Cell("**Rank", 0, atheletPageLine).Value = "ﾘﾀｲｱ";
-						xlsReport.Cell("**Time", 0, atheletPageLine).Value = "-";
+						xlsReport.Cell("**Rank", 0, athletePageLine).Value = "ﾘﾀｲｱ";
+						xlsReport.Cell("**Time", 0, athletePageLine).Value = "-";
 					}
-					xlsReport.Cell("**Bib", 0, atheletPageLine).Value = athlete.Bib;
-					xlsReport.Cell("**FullName", 0, atheletPageLine).Value = athlete.GetFullName();
-					atheletPageLine ++;
+					xlsReport.Cell("**Bib", 0, athletePageLine).Value = athlete.Bib;
+					xlsReport.Cell("**FullName", 0, athletePageLine).Value = athlete.GetFullName();
+					athletePageLine ++;
 				}
 			} finally {
 				if (sampleMode) {

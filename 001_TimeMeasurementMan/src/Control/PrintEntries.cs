@@ -50,10 +50,10 @@ namespace TimeMeasurementMan.Control
 				xlsReport.Option.ExcelMode = false;
 				xlsReport.Cell("**Title", 0, 0).Value = tournament.Title;
 
-				int atheletPageLine = 0;
+				int athletePageLine = 0;
 				for (int i = 0; i < tournament.CountAthletes(); i ++) {
 					// 1ページの行数を超えたら，次のページに印刷
-					if (atheletPageLine >= pageParLines) {
+					if (athletePageLine >= pageParLines) {
 						if (sampleMode) {
 							PrintSample.Execute(xlsReport);
 						}
@@ -61,15 +61,15 @@ namespace TimeMeasurementMan.Control
 						xlsReport.Page.Begin("Format", "1");
 						xlsReport.Option.ExcelMode = false;
 						xlsReport.Cell("**Title", 0, 0).Value = tournament.Title;
-						atheletPageLine = 0;
+						athletePageLine = 0;
 					}
 					Model.Athlete athlete = tournament.Athletes(i);
-					xlsReport.Cell("**EntryNumber", 0, atheletPageLine).Value  = athlete.EntryNumber;
-					xlsReport.Cell("**Bib", 0, atheletPageLine).Value = athlete.Bib;
-					xlsReport.Cell("**FullName", 0, atheletPageLine).Value = athlete.GetFullName();
-					xlsReport.Cell("**Age", 0, atheletPageLine).Value = athlete.GetAge();
-					xlsReport.Cell("**Gender", 0, atheletPageLine).Value = athlete.Gender == Model.Gender.Male ? "男" : athlete.Gender == Model.Gender.Female ? "女" : "";
-					atheletPageLine ++;
+					xlsReport.Cell("**EntryNumber", 0, athletePageLine).Value  = athlete.EntryNumber;
+					xlsReport.Cell("**Bib", 0, athletePageLine).Value = athlete.Bib;
+					xlsReport.Cell("**FullName", 0, athletePageLine).Value = athlete.GetFullName();
+					xlsReport.Cell("**Age", 0, athletePageLine).Value = athlete.GetAge();
+					xlsReport.Cell("**Gender", 0, athletePageLine).Value = athlete.Gender == Model.Gender.Male ? "男" : athlete.Gender == Model.Gender.Female ? "女" : "";
+					athletePageLine ++;
 				}
 			} finally {
 				if (sampleMode) {

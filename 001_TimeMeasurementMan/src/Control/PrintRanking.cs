@@ -44,14 +44,14 @@ namespace TimeMeasurementMan.Control
 			private void DoPrintBody()
 			{
 				int startRank;
-				ArrayList defferenceForRanking = new ArrayList();
+				ArrayList rankingAthletes = new ArrayList();
 				lock (tournament) {
 					startRank = tournament.PrintRanking;
 					switch (mode) {
 						case PrintMode.All:
 							startRank = 0;
 							for (int i = 0; i < tournament.CountFinishAthletes(); i ++) {
-								defferenceForRanking.Add(tournament.GetAthleteByGeneralAward(i));
+								rankingAthletes.Add(tournament.GetAthleteByGeneralAward(i));
 							}
 							break;
 						case PrintMode.Occasional:
@@ -59,19 +59,19 @@ namespace TimeMeasurementMan.Control
 								tournament.PrintRanking += PAGE_PAR_LINES;
 								for (int i = 0; i < PAGE_PAR_LINES; i ++) {
 									int rank = startRank + i;
-									defferenceForRanking.Add(tournament.GetAthleteByGeneralAward(rank));
+									rankingAthletes.Add(tournament.GetAthleteByGeneralAward(rank));
 								}
 							}
 							break;
 						case PrintMode.Remains:
 							tournament.PrintRanking = tournament.CountFinishAthletes();
 							for (int i = startRank; i < tournament.CountFinishAthletes(); i ++) {
-								defferenceForRanking.Add(tournament.GetAthleteByGeneralAward(i));
+								rankingAthletes.Add(tournament.GetAthleteByGeneralAward(i));
 							}
 							break;
 					}
 				}
-				if (defferenceForRanking.Count < 1) {
+				if (rankingAthletes.Count < 1) {
 					return;
 				}//if
 				ApplicationSettings appSettings = ApplicationSettings.GetInstance();
@@ -93,7 +93,7 @@ namespace TimeMeasurementMan.Control
 					xlsReport.Option.SetPrinter(false, listRankingPrinter);
 				}
 
-				for (int i = 0; i < defferenceForRanking.Count; i ++) {
+				for (int i = 0; i < rankingAthletes.Count; i ++) {
 					if (i % PAGE_PAR_LINES == 0) {
 						if (i > 0) {
 							if (sampleMode) {
@@ -104,7 +104,7 @@ namespace TimeMeasurementMan.Control
 						xlsReport.Page.Begin("Format", "1");
 						xlsReport.Cell("**Title", 0, 0).Value = tournament.Title;
 					}
-					Model.Athlete athlete = (Model.Athlete)defferenceForRanking[i];
+					Model.Athlete athlete = (Model.Athlete)rankingAthletes[i];
 					Model.AwardResult awardResult = new Model.AwardResult((Model.Award)tournament.Awards[0], athlete);
 
 					int index = (i % PAGE_PAR_LINES);
@@ -130,11 +130,11 @@ namespace TimeMeasurementMan.Control
 				xlsReport.Page.End();
     		
 				string title;
-				if (defferenceForRanking.Count > 1) {
+				if (rankingAthletes.Count > 1) {
 					// ２名以上の順位を印刷した場合、タイトルに範囲を表示する
 					title = String.Format("順位表 {0}-{1}", 
 						startRank + 1,
-						startRank + defferenceForRanking.Count);
+						startRank + rankingAthletes.Count);
 				} else {
 					title = String.Format("順位表 {0}",
 						startRank + 1);

@@ -654,7 +654,7 @@ namespace TimeMeasurementMan.Control
 				xmlReader.Close();
 			}
 			if(racing && tournament!=null){
-				tournament.SortFinishs();
+				tournament.SortFinishes();
 				tournament.UpdateAwards();
 				tournament.Finished=true;
 			}

@@ -180,14 +180,14 @@ namespace TimeMeasurementMan.Model
 			TimeSpan prevTime = TimeSpan.Zero;
 			for ( int idx=0; idx<this.athletes.Count; idx++ ) {
 				Athlete ath = (Athlete)this.athletes[idx];
-				if ( !prevTime.Equals( this.tournament.GetComplarebleTime( ath.Time ) ) )
+				if ( !prevTime.Equals( this.tournament.GetComparableTime( ath.Time ) ) )
 					rank = (uint)( idx + 1 );
 				if ( ath.EntryNumber == entryNumber ) {
 					if ( ath.Status == AthleteStatus.Finish )
 						return rank;
 					throw new RetireAthlete();
 				}
-				prevTime = this.tournament.GetComplarebleTime( ath.Time );
+				prevTime = this.tournament.GetComparableTime( ath.Time );
 			}
 			throw new NotExistAthleteError();
 		}

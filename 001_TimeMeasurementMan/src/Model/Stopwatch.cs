@@ -109,9 +109,9 @@ namespace TimeMeasurementMan.Model
 		public System.TimeSpan GetLapTime()
 		{
 			// 現在時刻を取得する
-			System.DateTime ts = System.DateTime.Now;			
-			return (active ? ts : stopTime) - startTime - pauseSpan - 
-				((active && paused) ? ts - pauseTime : new System.TimeSpan(0));
+			System.DateTime now = System.DateTime.Now;			
+			return (active ? now : stopTime) - startTime - pauseSpan - 
+				((active && paused) ? now - pauseTime : new System.TimeSpan(0));
 		}
 
 		/// <summary>

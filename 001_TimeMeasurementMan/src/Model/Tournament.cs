@@ -62,7 +62,7 @@ namespace TimeMeasurementMan.Model
 		/// <summary>
 		/// 比較単位で切り捨てた時間
 		/// </summary>
-		public TimeSpan GetComplarebleTime( TimeSpan time ) {
+		public TimeSpan GetComparableTime( TimeSpan time ) {
 			long unit;
 			switch ( this.timeCompareLevel ) {
 				case TimeCompareLevel.Minutes:
@@ -220,7 +220,7 @@ namespace TimeMeasurementMan.Model
 		/// <summary>
 		/// まだコース上にいる人数
 		/// </summary>
-		public int RemainAthetes() {
+		public int RemainAthletes() {
 			int remain = 0;
 			for ( int idx=0; idx<this.athletes.Count; idx++ ) {
 				if ( ( (Athlete)this.athletes[idx] ).Status == AthleteStatus.Entry )
@@ -279,7 +279,7 @@ namespace TimeMeasurementMan.Model
 		/// <summary>
 		/// ファイル読込後、ゴールした選手のタイムからラップタイムを作り直す
 		/// </summary>
-		public void SortFinishs() {
+		public void SortFinishes() {
 			this.lapTimes.Clear();
 			for ( int idx=0; idx<this.athletes.Count; idx++ ) {
 				Athlete ath = (Athlete)this.athletes[idx];

@@ -13,14 +13,14 @@ namespace TimeMeasurementMan.View
 		protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, 
 			int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight)
 		{
-			object rowObj = this.GetColValueAtRow(source, rowNum);
+			object entryNumber = this.GetColValueAtRow(source, rowNum);
 
 			string text = "";
-			if (rowObj != null && award != null)
+			if (entryNumber != null && award != null)
 			{
 				try
 				{
-					text = award.GetRank((uint)rowObj).ToString();
+					text = award.GetRank((uint)entryNumber).ToString();
 				}
 				catch (RetireAthlete)
 				{

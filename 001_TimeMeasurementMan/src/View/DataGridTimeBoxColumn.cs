@@ -15,11 +15,11 @@ namespace TimeMeasurementMan.View
 		{
 			DataGridRankBoxColumn rankBoxCol = 
 				(DataGridRankBoxColumn)this.DataGridTableStyle.DataGrid.TableStyles[0].GridColumnStyles["EntryNumber"];
-			object rowObj = rankBoxCol.GetColValueAtRow(source, rowNum);
+			object entryNumber = rankBoxCol.GetColValueAtRow(source, rowNum);
 
-			if (rowObj != null)
+			if (entryNumber != null)
 			{
-				Athlete athlete = tournament.FindAthleteByEntryNumber((uint)rowObj);
+				Athlete athlete = tournament.FindAthleteByEntryNumber((uint)entryNumber);
 				string text = "";
 				if (athlete != null)
 				{

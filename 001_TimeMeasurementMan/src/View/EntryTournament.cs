@@ -16,8 +16,8 @@ namespace TimeMeasurementMan.View
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.Button cancelButton;
 		private System.Windows.Forms.Button okButton;
-		private System.Windows.Forms.RadioButton hourMinuteSecondMilliSecond1RadioButton;
-		private System.Windows.Forms.RadioButton hourMinuteSecondMilliSecond2RadioButton;
+		private System.Windows.Forms.RadioButton hourMinuteSecondCentisecond1RadioButton;
+		private System.Windows.Forms.RadioButton hourMinuteSecondCentisecond2RadioButton;
 		private System.Windows.Forms.RadioButton hourMinuteSecond1RadioButton;
 		private System.Windows.Forms.RadioButton hourMinuteSecond2RadioButton;
 		private System.Windows.Forms.RadioButton hourMinute2RadioButton;
@@ -66,8 +66,8 @@ namespace TimeMeasurementMan.View
 			this.hourMinute1RadioButton = new System.Windows.Forms.RadioButton();
 			this.hourMinuteSecond2RadioButton = new System.Windows.Forms.RadioButton();
 			this.hourMinuteSecond1RadioButton = new System.Windows.Forms.RadioButton();
-			this.hourMinuteSecondMilliSecond2RadioButton = new System.Windows.Forms.RadioButton();
-			this.hourMinuteSecondMilliSecond1RadioButton = new System.Windows.Forms.RadioButton();
+			this.hourMinuteSecondCentisecond2RadioButton = new System.Windows.Forms.RadioButton();
+			this.hourMinuteSecondCentisecond1RadioButton = new System.Windows.Forms.RadioButton();
 			this.cancelButton = new System.Windows.Forms.Button();
 			this.okButton = new System.Windows.Forms.Button();
 			this.autoPrintCheckBox = new System.Windows.Forms.CheckBox();
@@ -99,8 +99,8 @@ namespace TimeMeasurementMan.View
 			this.groupBox1.Controls.Add(this.hourMinute1RadioButton);
 			this.groupBox1.Controls.Add(this.hourMinuteSecond2RadioButton);
 			this.groupBox1.Controls.Add(this.hourMinuteSecond1RadioButton);
-			this.groupBox1.Controls.Add(this.hourMinuteSecondMilliSecond2RadioButton);
-			this.groupBox1.Controls.Add(this.hourMinuteSecondMilliSecond1RadioButton);
+			this.groupBox1.Controls.Add(this.hourMinuteSecondCentisecond2RadioButton);
+			this.groupBox1.Controls.Add(this.hourMinuteSecondCentisecond1RadioButton);
 			this.groupBox1.Location = new System.Drawing.Point(8, 48);
 			this.groupBox1.Name = "groupBox1";
 			this.groupBox1.Size = new System.Drawing.Size(408, 232);
@@ -140,21 +140,21 @@ namespace TimeMeasurementMan.View
 			this.hourMinuteSecond1RadioButton.TabIndex = 2;
 			this.hourMinuteSecond1RadioButton.Text = "000:00:00 (時, 分, 秒)";
 			// 
-			// hourMinuteSecondMilliSecond2RadioButton
+			// hourMinuteSecondCentisecond2RadioButton
 			// 
-			this.hourMinuteSecondMilliSecond2RadioButton.Location = new System.Drawing.Point(8, 64);
-			this.hourMinuteSecondMilliSecond2RadioButton.Name = "hourMinuteSecondMilliSecond2RadioButton";
-			this.hourMinuteSecondMilliSecond2RadioButton.Size = new System.Drawing.Size(360, 30);
-			this.hourMinuteSecondMilliSecond2RadioButton.TabIndex = 1;
-			this.hourMinuteSecondMilliSecond2RadioButton.Text = "000\'00\"00.00 (時, 分, 秒, 1/100秒)";
+			this.hourMinuteSecondCentisecond2RadioButton.Location = new System.Drawing.Point(8, 64);
+			this.hourMinuteSecondCentisecond2RadioButton.Name = "hourMinuteSecondCentisecond2RadioButton";
+			this.hourMinuteSecondCentisecond2RadioButton.Size = new System.Drawing.Size(360, 30);
+			this.hourMinuteSecondCentisecond2RadioButton.TabIndex = 1;
+			this.hourMinuteSecondCentisecond2RadioButton.Text = "000\'00\"00.00 (時, 分, 秒, 1/100秒)";
 			// 
-			// hourMinuteSecondMilliSecond1RadioButton
+			// hourMinuteSecondCentisecond1RadioButton
 			// 
-			this.hourMinuteSecondMilliSecond1RadioButton.Location = new System.Drawing.Point(8, 32);
-			this.hourMinuteSecondMilliSecond1RadioButton.Name = "hourMinuteSecondMilliSecond1RadioButton";
-			this.hourMinuteSecondMilliSecond1RadioButton.Size = new System.Drawing.Size(360, 30);
-			this.hourMinuteSecondMilliSecond1RadioButton.TabIndex = 0;
-			this.hourMinuteSecondMilliSecond1RadioButton.Text = "000:00:00.00 (時, 分, 秒, 1/100秒)";
+			this.hourMinuteSecondCentisecond1RadioButton.Location = new System.Drawing.Point(8, 32);
+			this.hourMinuteSecondCentisecond1RadioButton.Name = "hourMinuteSecondCentisecond1RadioButton";
+			this.hourMinuteSecondCentisecond1RadioButton.Size = new System.Drawing.Size(360, 30);
+			this.hourMinuteSecondCentisecond1RadioButton.TabIndex = 0;
+			this.hourMinuteSecondCentisecond1RadioButton.Text = "000:00:00.00 (時, 分, 秒, 1/100秒)";
 			// 
 			// cancelButton
 			// 
@@ -218,10 +218,10 @@ namespace TimeMeasurementMan.View
 			switch (displaySetting.FormatType)
 			{
 				case DisplayFormatType.HourMinuteSecondCentisecond1:
-					this.hourMinuteSecondMilliSecond1RadioButton.Checked = true;
+					this.hourMinuteSecondCentisecond1RadioButton.Checked = true;
 					break;
 				case DisplayFormatType.HourMinuteSecondCentisecond2:
-					this.hourMinuteSecondMilliSecond2RadioButton.Checked = true;
+					this.hourMinuteSecondCentisecond2RadioButton.Checked = true;
 					break;
 				case DisplayFormatType.HourMinuteSecond1:
 					this.hourMinuteSecond1RadioButton.Checked = true;
@@ -247,7 +247,7 @@ namespace TimeMeasurementMan.View
 			tournament.Title = this.titleTextBox.Text;
 
 			// DisplayFormatType
-			if (this.hourMinuteSecondMilliSecond2RadioButton.Checked)
+			if (this.hourMinuteSecondCentisecond2RadioButton.Checked)
 			{
 				displaySetting.FormatType = DisplayFormatType.HourMinuteSecondCentisecond2;
 				tournament.TimeCompareLevel = TimeCompareLevel.Centiseconds;
