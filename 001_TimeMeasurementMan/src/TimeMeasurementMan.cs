@@ -45,12 +45,12 @@ namespace TimeMeasurementMan
         private Tournament tournament = new Tournament();
         private string fileName;
 
-        private global::TimeMeasurementMan.Control.FilterAthlete filterAthlete;
+        private FilterAthlete filterAthlete;
         private ApplicationMode applicationMode;
 
-        private global::TimeMeasurementMan.Model.PostalCodes postalList;
+        private PostalCodes postalList;
 
-        private global::TimeMeasurementMan.Model.AwardLayoutSetting awardLayoutSetting = new global::TimeMeasurementMan.Model.AwardLayoutSetting();
+        private AwardLayoutSetting awardLayoutSetting = new AwardLayoutSetting();
 
         private DisplaySetting displaySetting = new DisplaySetting();
 
@@ -1332,22 +1332,22 @@ namespace TimeMeasurementMan
                 e.Handled = true;
                 this.AppendEntryBibNumber(e.KeyChar);
             }
-            else if (e.KeyChar == 8)
+            else if (e.KeyChar == (char)Keys.Back)
             {
                 e.Handled = true;
                 this.RemoveLastBibNumberChar();
             }
-            else if (e.KeyChar == 27)  //Esc
+            else if (e.KeyChar == (char)Keys.Escape)
             {
                 this.entryBibNumber = "";
                 this.listGoalTimeForm.UpdateBib(this.entryBibNumber);
             }
-            else if (e.KeyChar == 13)
+            else if (e.KeyChar == (char)Keys.Enter)
             {
                 e.Handled = true;
                 this.RegistBibNumber();
             }
-            else if (e.KeyChar == 32)
+            else if (e.KeyChar == (char)Keys.Space)
             {
                 e.Handled = true;
                 this.RegistLapTime();
@@ -1786,8 +1786,7 @@ namespace TimeMeasurementMan
 
             if (manager.Count > 0 && manager.Position >= 0)
             {
-                Athlete athlete = (Athlete)this.tournament.Athletes(manager.Position);
-                return athlete;
+                return this.tournament.Athletes(manager.Position);
             }
             return null;
         }

@@ -12,7 +12,7 @@ namespace TimeMeasurementMan.Control
 		// その２名の表彰状を印刷することとなる．
 		class PrintBody
 		{
-			global::TimeMeasurementMan.View.DisplaySetting displaySetting;
+			View.DisplaySetting displaySetting;
 			Model.Tournament tournament;
 			Model.AwardLayoutSetting awardLayoutSetting;
 
@@ -21,7 +21,7 @@ namespace TimeMeasurementMan.Control
 
 			ArrayList athletes;
 
-			public PrintBody(global::TimeMeasurementMan.View.DisplaySetting displaySetting,  Model.Tournament tournament,  Model.AwardLayoutSetting awardLayoutSetting, bool resolvePrinted, bool sampleMode,  ArrayList athletes)
+			public PrintBody(View.DisplaySetting displaySetting,  Model.Tournament tournament,  Model.AwardLayoutSetting awardLayoutSetting, bool resolvePrinted, bool sampleMode,  ArrayList athletes)
 			{
 				this.displaySetting = displaySetting;
 				this.tournament = tournament;
@@ -103,7 +103,7 @@ namespace TimeMeasurementMan.Control
 		}
 
 		// アスリートに関連した表彰状を印刷する
-		public static void Print(global::TimeMeasurementMan.View.DisplaySetting displaySetting,  Model.Tournament tournament,  Model.AwardLayoutSetting awardLayoutSetting,   bool resolvePrinted,  bool sampleMode, Model.Athlete athlete)
+		public static void Print(View.DisplaySetting displaySetting,  Model.Tournament tournament,  Model.AwardLayoutSetting awardLayoutSetting,   bool resolvePrinted,  bool sampleMode, Model.Athlete athlete)
 		{
 			ArrayList printList = GetPrintList(resolvePrinted, tournament, athlete);
 			if (printList.Count > 0) {
@@ -125,7 +125,7 @@ namespace TimeMeasurementMan.Control
 			} else {
 				// 印刷対象のアスリートを取得する。
 				for (int i = 0; i < tournament.CountAthletes(); i++) {
-					Model.Athlete a = tournament.Athletes(i) as Model.Athlete;
+					Model.Athlete a = tournament.Athletes(i);
 					if (a.Status != Model.AthleteStatus.Entry) {
 						if (!resolvePrinted || !a.Printed) {
 							a.Printed = true;

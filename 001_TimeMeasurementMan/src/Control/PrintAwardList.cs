@@ -10,9 +10,7 @@ namespace TimeMeasurementMan.Control
 
 		private string TemplateFileName {
 			get {
-				string tmplFile;
-				tmplFile = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), LIST_AWARDS_FILE_NAME);
-				return tmplFile;
+				return Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), LIST_AWARDS_FILE_NAME);
 			}
 		}
 
@@ -22,14 +20,13 @@ namespace TimeMeasurementMan.Control
 
 		public void Print(Model.Tournament tournament, Model.Award award, View.DisplaySetting displaySetting, bool sampleMode)
 		{
-			string pageParFileName = TemplateFileName;
 			const int DEFAULT_PAGE_PARLINES = 40;
 			int pageParLines = DEFAULT_PAGE_PARLINES;
 
 			VBReport.XlsReportCtrl.XlsReportCtrl xlsReport = new VBReport.XlsReportCtrl.XlsReportCtrl();
 
 			// テンプレートから1ページあたりの行数を得る。
-			xlsReport.FileName = pageParFileName;
+			xlsReport.FileName = TemplateFileName;
 			xlsReport.Option.ProgressDialog = true;
 			xlsReport.Start.File();
 			xlsReport.Page.Begin("Setting", "1");

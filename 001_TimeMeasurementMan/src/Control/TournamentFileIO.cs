@@ -528,10 +528,10 @@ namespace TimeMeasurementMan.Control
 								item.HorzAlign=(xlPosHorz)Enum.Parse(typeof(xlPosHorz),xmlReader.ReadString(),true);
 							}
 							catch(ArgumentException){
-								item.HorzAlign=(xlPosHorz)21;
+								item.HorzAlign=xlPosHorz.xlPosHorzCenter;
 							}
 							catch(FormatException){
-								item.HorzAlign=(xlPosHorz)21;
+								item.HorzAlign=xlPosHorz.xlPosHorzCenter;
 							}
 						}
 						else if("TimeMeasurementMan/awardLayoutSetting/item/vertAlign".Equals(path) && awardLayoutSetting!=null){
@@ -539,10 +539,10 @@ namespace TimeMeasurementMan.Control
 								item.VertAlign=(xlPosVert)Enum.Parse(typeof(xlPosVert),xmlReader.ReadString(),true);
 							}
 							catch(ArgumentException){
-								item.VertAlign=(xlPosVert)0;
+								item.VertAlign=xlPosVert.xlPosVertCenter;
 							}
 							catch(FormatException){
-								item.VertAlign=(xlPosVert)0;
+								item.VertAlign=xlPosVert.xlPosVertCenter;
 							}
 						}
 						else if("TimeMeasurementMan/awardLayoutSetting/item/orientation".Equals(path) && awardLayoutSetting!=null){
@@ -550,10 +550,10 @@ namespace TimeMeasurementMan.Control
 								item.Orientation=(xlPosTurn)Enum.Parse(typeof(xlPosTurn),xmlReader.ReadString(),true);
 							}
 							catch(ArgumentException){
-								item.Orientation=(xlPosTurn)100;
+								item.Orientation=xlPosTurn.xlPosOff;
 							}
 							catch(FormatException){
-								item.Orientation=(xlPosTurn)100;
+								item.Orientation=xlPosTurn.xlPosOff;
 							}
 						}
 						else if("TimeMeasurementMan/awardLayoutSetting/item/fit".Equals(path) && awardLayoutSetting!=null){
@@ -588,10 +588,10 @@ namespace TimeMeasurementMan.Control
 								item.FontStyle=(xlFontStyle)Enum.Parse(typeof(xlFontStyle),xmlReader.ReadString(),true);
 							}
 							catch(ArgumentException){
-								item.FontStyle=(xlFontStyle)0;
+								item.FontStyle=xlFontStyle.xlFontStyleRegular;
 							}
 							catch(FormatException){
-								item.FontStyle=(xlFontStyle)0;
+								item.FontStyle=xlFontStyle.xlFontStyleRegular;
 							}
 						}
 						else if("TimeMeasurementMan/awardLayoutSetting/item/underLine".Equals(path) && awardLayoutSetting!=null){
@@ -599,10 +599,10 @@ namespace TimeMeasurementMan.Control
 								item.UnderLine=(xlFontULine)Enum.Parse(typeof(xlFontULine),xmlReader.ReadString(),true);
 							}
 							catch(ArgumentException){
-								item.UnderLine=(xlFontULine)0;
+								item.UnderLine=xlFontULine.xlULineNone;
 							}
 							catch(FormatException){
-								item.UnderLine=(xlFontULine)0;
+								item.UnderLine=xlFontULine.xlULineNone;
 							}
 						}
 						else if("TimeMeasurementMan/awardLayoutSetting/item/color".Equals(path) && awardLayoutSetting!=null){

@@ -1039,7 +1039,7 @@ namespace TimeMeasurementMan.Model
 				rank = award.GetRank(athlete);
 				rankText = rank.ToString();
 			}
-			catch(global::TimeMeasurementMan.Model.Exceptions.RetireAthlete)
+			catch(Exceptions.RetireAthlete)
 			{
 				rank = uint.MaxValue;
 				rankText = "ﾘﾀｲｱ";

@@ -818,10 +818,10 @@ namespace TimeMeasurementMan.View
 
 			// フォント設定
 			FontStyle fontStyle =
-				((((int) model.FontStyle & 1) != 0) ? FontStyle.Bold : FontStyle.Regular) |
-				((((int) model.FontStyle & 2) != 0) ? FontStyle.Italic : FontStyle.Regular) |
-				((((int) model.FontStyle & 4) != 0) ? FontStyle.Strikeout : FontStyle.Regular) |
-				(((int) model.UnderLine == 1) ? FontStyle.Underline : FontStyle.Regular);
+				(((model.FontStyle & xlFontStyle.xlFontStyleBold) != 0) ? FontStyle.Bold : FontStyle.Regular) |
+				(((model.FontStyle & xlFontStyle.xlFontStyleItalic) != 0) ? FontStyle.Italic : FontStyle.Regular) |
+				(((model.FontStyle & xlFontStyle.xlFontStyleStrikeout) != 0) ? FontStyle.Strikeout : FontStyle.Regular) |
+				((model.UnderLine == xlFontULine.xlULineSingle) ? FontStyle.Underline : FontStyle.Regular);
 			font = new Font(model.FontName, (float) model.FontPoint, fontStyle);
 
 			// 印刷項目タイプ
@@ -914,7 +914,7 @@ namespace TimeMeasurementMan.View
 			model.PrintItemType = (PrintItemType) printItemTypeComboBox.SelectedIndex;
 
 			// 印刷文字列
-			if( (int) model.PrintItemType == 0 )
+			if( model.PrintItemType == PrintItemType.Text )
 			{
 				model.Text = textTextBox.Text;
 			}
@@ -922,11 +922,11 @@ namespace TimeMeasurementMan.View
 			// フォント
 			model.FontName = font.Name;
 			model.FontPoint = font.Size;
-			model.FontStyle = (xlFontStyle) (
-				(font.Bold ? 1 : 0) +
-				(font.Italic ? 2 : 0) +
-				(font.Strikeout ? 4 : 0));
-			model.UnderLine = (xlFontULine) (font.Underline ? 1 : 0);
+			model.FontStyle =
+				(font.Bold ? xlFontStyle.xlFontStyleBold : xlFontStyle.xlFontStyleRegular) |
+				(font.Italic ? xlFontStyle.xlFontStyleItalic : xlFontStyle.xlFontStyleRegular) |
+				(font.Strikeout ? xlFontStyle.xlFontStyleStrikeout : xlFontStyle.xlFontStyleRegular);
+			model.UnderLine = font.Underline ? xlFontULine.xlULineSingle : xlFontULine.xlULineNone;
 
 			// 左
 			model.Left = double.Parse(leftTextBox.Text);
