@@ -8,7 +8,7 @@ using Xunit;
 
 namespace TimeMeasurementMan.Tests
 {
-	// athletes and races for the part 001 tests
+	// athletes and races for the program's tests
 	static class Entrants
 	{
 		public static Athlete Runner(uint bib, string familyName = "選手", string givenName = "", Gender gender = Gender.unknown, int age = 30) {
